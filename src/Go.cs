@@ -69,6 +69,8 @@ namespace Go
             // The background screen is added first so the press-start screen draws on top of it.
             screenManager.AddScreen(new BackgroundScreenMenu(), null);
             screenManager.AddScreen(new PressStartScreen(), null);
+            // The splash goes on top, so the title screen shows once it has closed.
+            screenManager.AddScreen(new LogoScreen(), null);
 
             // The handler is subscribed in the constructor so an invite accepted at any point,
             // even before the menus appear, is handled.

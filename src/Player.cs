@@ -13,7 +13,7 @@ namespace Go
     /// <summary>
     /// Per-controller profile that holds settings and the display name.
     /// </summary>
-    public class Player : Game
+    public class Player
     {
         //DATA FIELDS
         private PlayerIndex playerIndex;
