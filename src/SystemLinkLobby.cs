@@ -162,7 +162,7 @@ namespace Go
                 System.Console.Write(e);
             }     
 
-            ControllerOne.Update_Presence(GamerPresenceMode.StartingGame);
+            Go.ControllerOne.Update_Presence(GamerPresenceMode.StartingGame);
             }      
 
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);

@@ -121,7 +121,7 @@ namespace Go
                 if (!input.GamePadWasConnected[(int)ControllingPlayer.Value])
                 {
                     // PlayerIndex starts at zero, so One shows as "Controller 1".
-                    int playerNumber = (int)ControllerOne.PlayerIndex + 1;
+                    int playerNumber = (int)Go.ControllerOne.PlayerIndex + 1;
 
                     MessageBoxScreen confirmExitMessageBox = new MessageBoxScreen(
                         "Controller " + playerNumber + " was disconnected.\n" + "Please reconnect it and press the A button.",
@@ -172,7 +172,7 @@ namespace Go
         {
             // Runs every frame, even while covered, so the presence shown to others stays set to
             // multiplayer for as long as this screen exists.
-            ControllerOne.Update_Presence(GamerPresenceMode.Multiplayer);
+            Go.ControllerOne.Update_Presence(GamerPresenceMode.Multiplayer);
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
         }
 

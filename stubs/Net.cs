@@ -237,7 +237,7 @@ namespace Microsoft.Xna.Framework.Net
                 foreach (LocalNetworkGamer gamer in other.localGamers)
                 {
                     if (gamer != this)
-                        gamer.received.Enqueue(new KeyValuePair<NetworkGamer, byte[]>(other.ViewOf(this), (byte[])bytes.Clone()));
+                        gamer.received.Enqueue(new KeyValuePair<NetworkGamer, byte[]>(other.ViewOf(this), bytes));
                 }
             }
         }
@@ -363,10 +363,9 @@ namespace Microsoft.Xna.Framework.Net
             public bool IsCompleted { get { return true; } }
         }
 
-        // Every console's session in this process, in the order they were made.
-        static List<NetworkSession> sessions = new List<NetworkSession>();
-        // The session of the last invite sent, and the console that sent it.
-        static HostedSession invitedTo;
+        // Every console's session in this process, in the order they were made (tests dispose what is left).
+        internal static List<NetworkSession> sessions = new List<NetworkSession>();
+        // The console that sent the last invite not yet accepted.
         static NetworkSession inviter;
         // The session of the invite accepted last, which JoinInvited joins.
         static HostedSession acceptedInvite;
@@ -454,7 +453,9 @@ namespace Microsoft.Xna.Framework.Net
             set { shared.privateSlots = value; }
         }
 
-        /// <summary>When the host leaves, the next console in the session becomes host instead of the session ending.</summary>
+        /// <summary>
+        /// When the host leaves, the next console in the session becomes host instead of the session ending.
+        /// </summary>
         public bool AllowHostMigration
         {
             get { return shared.allowHostMigration; }
@@ -501,7 +502,8 @@ namespace Microsoft.Xna.Framework.Net
             foreach (NetworkSession session in sessions)
             {
                 HostedSession hosted = session.shared;
-                if (hosted.host == session && hosted.type == sessionType && hosted.OpenPublicGamerSlots >= maxLocalGamers &&
+                if (hosted.host == session && hosted.type == sessionType &&
+                    hosted.OpenPublicGamerSlots >= maxLocalGamers &&
                     (hosted.state == NetworkSessionState.Lobby || hosted.allowJoinInProgress))
                 {
                     found.Add(new AvailableNetworkSession(hosted));
@@ -515,7 +517,8 @@ namespace Microsoft.Xna.Framework.Net
             return (AvailableNetworkSessionCollection)End(result);
         }
 
-        public static IAsyncResult BeginJoin(AvailableNetworkSession availableSession, AsyncCallback callback, object asyncState)
+        public static IAsyncResult BeginJoin(AvailableNetworkSession availableSession,
+                                             AsyncCallback callback, object asyncState)
         {
             SignedInGamer gamer = PrivilegedGamer(availableSession.hosted.type);
             NetworkSession session = null;
@@ -567,10 +570,9 @@ namespace Microsoft.Xna.Framework.Net
 
         static NetworkSession Join(HostedSession hosted, SignedInGamer gamer, bool invited)
         {
-            if (hosted.host == null)
-                throw new NetworkException("The session has ended.");
-            if (hosted.state != NetworkSessionState.Lobby && !hosted.allowJoinInProgress)
-                throw new NetworkException("The game has already started.");
+            if (hosted.state == NetworkSessionState.Ended ||
+                (hosted.state == NetworkSessionState.Playing && !hosted.allowJoinInProgress))
+                throw new NetworkException("The session has ended or its game has started.");
             if (hosted.OpenPublicGamerSlots == 0 && !(invited && hosted.privateTaken < hosted.privateSlots))
                 throw new NetworkException("The session is full.");
 
@@ -586,7 +588,7 @@ namespace Microsoft.Xna.Framework.Net
         {
             if (Gamer.SignedInGamers.Count == 0 ||
                 (sessionType == NetworkSessionType.PlayerMatch && !Gamer.SignedInGamers[0].IsSignedInToLive))
-                throw new GamerPrivilegeException("Sessions need a signed-in profile; Xbox LIVE sessions need one on Xbox LIVE.");
+                throw new GamerPrivilegeException("Sessions need a signed-in profile, on Xbox LIVE for PlayerMatch.");
 
             return Gamer.SignedInGamers[0];
         }
@@ -760,22 +762,18 @@ namespace Microsoft.Xna.Framework.Net
         #region Invites
 
         /// <summary>
-        /// Called through Guide.GameInviteSent when the Guide's invite pane closes: leaves an invite to the session in which the gamer on that controller
-        /// plays (the first such session made in this process).
+        /// Called through Guide.GameInviteSent when the Guide's invite pane closes: leaves an invite to the
+        /// session in which the gamer on that controller plays (the first such session made in this process).
         /// </summary>
         internal static void SendInvite(PlayerIndex sender)
         {
-            invitedTo = null;
             inviter = null;
             foreach (NetworkSession session in sessions)
             {
                 foreach (LocalNetworkGamer gamer in session.localGamers)
                 {
                     if (inviter == null && gamer.SignedInGamer.PlayerIndex == sender)
-                    {
                         inviter = session;
-                        invitedTo = session.shared;
-                    }
                 }
             }
         }
@@ -787,19 +785,18 @@ namespace Microsoft.Xna.Framework.Net
         /// </summary>
         public static void AcceptInvite()
         {
-            HostedSession hosted = invitedTo;
-            invitedTo = null;
-            if (hosted == null)
+            if (inviter == null)
                 return;
 
-            acceptedInvite = hosted;
+            acceptedInvite = inviter.shared;
             bool isCurrentSession = false;
-            foreach (NetworkSession member in hosted.members)
+            foreach (NetworkSession member in acceptedInvite.members)
             {
                 if (member != inviter)
                     isCurrentSession = true;
             }
 
+            inviter = null;
             if (InviteAccepted != null)
                 InviteAccepted(null, new InviteAcceptedEventArgs(Gamer.SignedInGamers[0], isCurrentSession));
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -46,6 +47,9 @@ namespace Go.Tests
             global::Go.Go.ControllerTwo = new Player();
             global::Go.Go.NetworkSession = null;
             global::Go.Go.profileCheck = false;
+            if (Gamer.SignedInGamers[PlayerIndex.One] != null)
+                Gamer.SignedInGamers[PlayerIndex.One].SignOut();
+            Guide.IsTrialMode = true;
             Manager.AddScreen(new BackgroundScreenMenu(), null);
             Manager.AddScreen(new PressStartScreen(), null);
             Settle();
