@@ -20,6 +20,20 @@ namespace Go.Tests
             return game;
         }
 
+        /// <summary>From the main menu, the launch screen starts a 7x7 game, as a player would.</summary>
+        internal static T Launch<T>(System.Func<GameScreen> launch) where T : LocalMultiplayerScreen
+        {
+            Harness.Start();
+            Harness.Press(Keys.Enter);
+            global::Go.Go.ControllerOne = new Player(PlayerIndex.One);
+            Harness.Manager.AddScreen(launch(), PlayerIndex.One);   // made once the profile is named
+            Harness.Settle();
+            Harness.Press(Keys.Down);
+            Harness.Press(Keys.Right);          // 19 x 19 wraps to 7 x 7
+            Harness.Press(Keys.Enter);
+            return Assert.IsType<T>(Harness.Top);
+        }
+
         /// <summary>Lays stones from the top-left: B black, W white, anything else empty.</summary>
         internal static void Lay(LocalMultiplayerScreen game, params string[] rows)
         {
@@ -60,15 +74,7 @@ namespace Go.Tests
         [Fact]
         public void LaunchedGamePlaysToGameOverThenReviewAndExitThroughPause()
         {
-            Harness.Start();
-            Harness.Press(Keys.Enter);
-            global::Go.Go.ControllerOne = new Player(PlayerIndex.One);
-            Harness.Manager.AddScreen(new LocalMultiplayerLaunch(), PlayerIndex.One);
-            Harness.Settle();
-            Harness.Press(Keys.Down);
-            Harness.Press(Keys.Right);          // 19 x 19 wraps to 7 x 7
-            Harness.Press(Keys.Enter);
-            LocalMultiplayerScreen game = Assert.IsType<LocalMultiplayerScreen>(Harness.Top);
+            LocalMultiplayerScreen game = Launch<LocalMultiplayerScreen>(() => new LocalMultiplayerLaunch());
 
             Play(game, 3, 3);                   // black; one pad serves both seats
             game.HandleInput(Harness.Input(Keys.Y));

@@ -20,15 +20,7 @@ namespace Go.Tests
         [Fact]
         public void LaunchedGameTheComputerAnswersThenAnswersAPassWithAPass()
         {
-            Harness.Start();
-            Harness.Press(Keys.Enter);
-            global::Go.Go.ControllerOne = new Player(PlayerIndex.One);
-            Harness.Manager.AddScreen(new SinglePlayerLaunch(), PlayerIndex.One);
-            Harness.Settle();
-            Harness.Press(Keys.Down);
-            Harness.Press(Keys.Right);          // 19 x 19 wraps to 7 x 7
-            Harness.Press(Keys.Enter);
-            SinglePlayer game = Assert.IsType<SinglePlayer>(Harness.Top);
+            SinglePlayer game = BoardGameTests.Launch<SinglePlayer>(() => new SinglePlayerLaunch());
 
             BoardGameTests.Play(game, 3, 3);
             Harness.Frame();
