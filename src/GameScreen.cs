@@ -78,21 +78,6 @@ namespace Go
         bool isExiting = false;
 
         /// <summary>
-        /// True while the screen is on top and may take input.
-        /// </summary>
-        public bool IsActive
-        {
-            get
-            {
-                return !otherScreenHasFocus &&
-                       (screenState == ScreenState.TransitionOn ||
-                        screenState == ScreenState.Active);
-            }
-        }
-
-        bool otherScreenHasFocus;
-
-        /// <summary>
         /// Lets other screens find this one on the stack, e.g. "Main Menu".
         /// </summary>
         public string ScreenName
@@ -141,8 +126,6 @@ namespace Go
         public virtual void Update(GameTime gameTime, bool otherScreenHasFocus,
                                                       bool coveredByOtherScreen)
         {
-            this.otherScreenHasFocus = otherScreenHasFocus;
-
             if (isExiting)
             {
                 screenState = ScreenState.TransitionOff;

@@ -79,16 +79,11 @@ namespace Go
         #region Properties
 
         /// <summary>
-        /// The points, row by row from the top-left: index = row * BoardSize + column.
+        /// The points, row by row from the top-left: index = row * the board's width + column.
         /// </summary>
         protected internal List<Intersection> Board
         {
             get { return board; }
-        }
-
-        protected int BoardSize
-        {
-            get { return size; }
         }
 
         /// <summary>

@@ -154,7 +154,7 @@ namespace Microsoft.Xna.Framework.GamerServices
             playerIndex = index;
             Gamertag = String.IsNullOrEmpty(tag) ? "Player1" : tag;
             isSignedInToLive = Setting("GO_LIVE");
-            privileges = new GamerPrivileges(!IsGuest, isSignedInToLive);
+            privileges = new GamerPrivileges(!IsGuest);
         }
 
         /// <summary>
@@ -207,25 +207,15 @@ namespace Microsoft.Xna.Framework.GamerServices
     public class GamerPrivileges
     {
         private bool allowPurchaseContent;
-        private bool allowOnlineSessions;
 
-        internal GamerPrivileges(bool allowPurchaseContent, bool allowOnlineSessions)
+        internal GamerPrivileges(bool allowPurchaseContent)
         {
             this.allowPurchaseContent = allowPurchaseContent;
-            this.allowOnlineSessions = allowOnlineSessions;
         }
 
         public bool AllowPurchaseContent
         {
             get { return allowPurchaseContent; }
-        }
-
-        /// <summary>
-        /// Playing in Xbox LIVE sessions needs a profile signed in to LIVE.
-        /// </summary>
-        public bool AllowOnlineSessions
-        {
-            get { return allowOnlineSessions; }
         }
     }
 
