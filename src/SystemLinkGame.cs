@@ -123,6 +123,8 @@ namespace Go
         /// <summary>
         /// The first packet starts play (the host answers it with its black seat; the client sets
         /// the board up again with that seat); every later one is the other console's move.
+        /// Only packets of one Int32 are the game's: the host's lobby may still send its settings
+        /// in the frame the game starts.
         /// </summary>
         void ReceivePackets()
         {
@@ -130,7 +132,8 @@ namespace Go
 
             while (networkSession != null && networkSession.LocalGamers[0].IsDataAvailable)
             {
-                networkSession.LocalGamers[0].ReceiveData(packetReader, out sender);
+                if (networkSession.LocalGamers[0].ReceiveData(packetReader, out sender) != sizeof(int))
+                    continue;
                 int value = packetReader.ReadInt32();
 
                 if (started)

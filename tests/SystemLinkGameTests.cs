@@ -47,11 +47,17 @@ namespace Go.Tests
             for (int i = 0; i < blackStone; i++)
                 Harness.Press(Keys.A);
             Harness.Press(Keys.X);
+            SystemLinkLobby hostLobby = (SystemLinkLobby)Harness.Top;
 
             Harness.Manager.AddScreen(new SystemLinkLobby(client), PlayerIndex.One);
             Harness.Settle();
             Harness.Press(Keys.X);
-            Harness.Frame(2);
+            Harness.Frame();
+            // On its own console the host's lobby is on top, so in the frame the game replaces it,
+            // it still takes input, Active, and sends its settings once more.
+            typeof(GameScreen).GetProperty("ScreenState").SetValue(hostLobby, ScreenState.Active);
+            hostLobby.HandleInput(Harness.Input());
+            Harness.Frame();
             Harness.Settle();
             return Harness.Screens.OfType<SystemLinkGame>().ToArray();
         }
@@ -69,8 +75,10 @@ namespace Go.Tests
             Assert.Empty(Harness.Screens.OfType<SystemLinkLobby>());
             SystemLinkGame client = games[0], host = games[1];
 
+            Assert.Equal(BlackSeat(host), BlackSeat(client));
             Harness.Press(Keys.A);              // the host plays black, at the centre
             Assert.Equal(State.BlackStone, client.Board[9 * 19 + 9].Intersection_State);
+            Assert.Single(client.Board, point => point.Intersection_State != State.Empty);
 
             // The client's board is covered by the host's: it is brought on for its own input.
             client.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(1)), false, false);
