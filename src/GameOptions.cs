@@ -324,9 +324,9 @@ namespace Go
                 x = 176;
                 y = 80;
                 spriteBatch.Draw(textureGame, new Vector2(x, y), color);
-                // The second title image is placed right after the first by offsetting by its own
-                // width.
-                spriteBatch.Draw(textureSettings, new Vector2(x + textureSettings.Width, y), color);
+                // The second title image is placed right after the first by offsetting by the
+                // first's width.
+                spriteBatch.Draw(textureSettings, new Vector2(x + textureGame.Width, y), color);
 
                 // option menu
                 x = 30;

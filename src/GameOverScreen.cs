@@ -226,7 +226,7 @@ namespace Go
             y = 80;
 
             spriteBatch.Draw(textureGame, new Vector2(x, y), color);
-            spriteBatch.Draw(textureOver, new Vector2(x + textureOver.Width, y), color);
+            spriteBatch.Draw(textureOver, new Vector2(x + textureGame.Width, y), color);
 
             // Draw Menu items
             x = 30;
@@ -332,19 +332,18 @@ namespace Go
             string theTime = "0 seconds";
             if (convertTimer.Hours > 0)
             {
-                // Plural wording is used only for values above one, so a zero part reads in the
-                // singular, for example "1 hour, 0 minute, 4 seconds".
+                // Singular wording is used only for a count of one, for example "1 hour, 0 minutes, 1 second".
                 if(convertTimer.Hours > 1)
                     theTime = convertTimer.Hours + " hours, ";
                 else
                     theTime = convertTimer.Hours + " hour, ";
 
-                if (convertTimer.Minutes > 1)
+                if (convertTimer.Minutes != 1)
                     theTime = theTime + convertTimer.Minutes + " minutes, ";
                 else
                     theTime = theTime + convertTimer.Minutes + " minute, ";
 
-                if (convertTimer.Seconds > 1)
+                if (convertTimer.Seconds != 1)
                     theTime = theTime + convertTimer.Seconds + " seconds";
                 else
                     theTime = theTime + convertTimer.Seconds + " second";
@@ -356,7 +355,7 @@ namespace Go
                 else
                     theTime = convertTimer.Minutes + " minute, ";
 
-                if (convertTimer.Seconds > 1)
+                if (convertTimer.Seconds != 1)
                     theTime = theTime + convertTimer.Seconds + " seconds";
                 else
                     theTime = theTime + convertTimer.Seconds + " second";
@@ -376,11 +375,10 @@ namespace Go
             // produce equal values.
             if (finalBlack > finalWhite)
             {
-                // The text is drawn with fontMenu but measured with fontInfo, so the right
-                // alignment at x 920 is only correct when both fonts have the same widths.
-                spriteBatch.DrawString(fontMenu, "Black Wins!", new Vector2(920 - fontInfo.MeasureString("Black Wins!").X, 500), color);
-                spriteBatch.DrawString(fontMenu, "Congratulations,", new Vector2(920 - fontInfo.MeasureString("Congratulations,").X, 550), color);
-                spriteBatch.DrawString(fontMenu, blackPlayer, new Vector2(920 - fontInfo.MeasureString(blackPlayer).X, 590), color);
+                // The text is right-aligned at x 920 in the font it is drawn with.
+                spriteBatch.DrawString(fontMenu, "Black Wins!", new Vector2(920 - fontMenu.MeasureString("Black Wins!").X, 500), color);
+                spriteBatch.DrawString(fontMenu, "Congratulations,", new Vector2(920 - fontMenu.MeasureString("Congratulations,").X, 550), color);
+                spriteBatch.DrawString(fontMenu, blackPlayer, new Vector2(920 - fontMenu.MeasureString(blackPlayer).X, 590), color);
 
                 // Presence is reported for the first controller only: it counts as the winner when
                 // its gamer name matches the winning side's name, otherwise as a plain game over.
@@ -397,9 +395,9 @@ namespace Go
             }
             else if (finalBlack < finalWhite)
             {
-                spriteBatch.DrawString(fontMenu, "White Wins!", new Vector2(920 - fontInfo.MeasureString("White Wins!").X, 500), color);
-                spriteBatch.DrawString(fontMenu, "Congratulations,", new Vector2(920 - fontInfo.MeasureString("Congratulations,").X, 550), color);
-                spriteBatch.DrawString(fontMenu, whitePlayer, new Vector2(920 - fontInfo.MeasureString(whitePlayer).X, 590), color);
+                spriteBatch.DrawString(fontMenu, "White Wins!", new Vector2(920 - fontMenu.MeasureString("White Wins!").X, 500), color);
+                spriteBatch.DrawString(fontMenu, "Congratulations,", new Vector2(920 - fontMenu.MeasureString("Congratulations,").X, 550), color);
+                spriteBatch.DrawString(fontMenu, whitePlayer, new Vector2(920 - fontMenu.MeasureString(whitePlayer).X, 590), color);
 
                 // Here White won, so the first controller is the winner only when its name does
                 // not match the Black player.
@@ -414,7 +412,7 @@ namespace Go
             }
             else if (finalBlack == finalWhite)
             {
-                spriteBatch.DrawString(fontMenu, "Tie Game!", new Vector2(920 - fontInfo.MeasureString("Tie Game!").X, 500), color);
+                spriteBatch.DrawString(fontMenu, "Tie Game!", new Vector2(920 - fontMenu.MeasureString("Tie Game!").X, 500), color);
 
                 Go.ControllerOne.Update_Presence(GamerPresenceMode.ScoreIsTied);
             }

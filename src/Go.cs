@@ -108,10 +108,10 @@ namespace Go
                     networkSession = null;
                 }
 
-                networkSession = NetworkSession.JoinInvited(1);
-
                 try
                 {
+                    networkSession = NetworkSession.JoinInvited(1);
+
                     // This walks from the top of the stack down to index 3, so the bottom three
                     // screens and any "Main Menu" screen are kept. Walking downward keeps the
                     // remaining indexes valid after each removal, because the list is fetched
@@ -128,7 +128,7 @@ namespace Go
                 }
                 catch
                 {
-                    // A failure while clearing screens or opening the lobby shows an error box
+                    // A failure while joining, clearing screens or opening the lobby shows an error box
                     // instead of leaving the player on a half-cleared stack.
                     screenManager.AddScreen(new MessageBoxScreen("Could not join game.",
                                                                  "Networking Error",

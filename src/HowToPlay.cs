@@ -213,8 +213,8 @@ namespace Go {
             // Draw the title and cursor
             spriteBatch.Draw(textureTitleBlack, new Vector2(176, 80), layer0);
             // The second title half is placed directly to the right of the first one by offsetting
-            // by the texture's width. This only lines up if both halves have the same width.
-            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleWhite.Width, 80), layer0);
+            // by the first half's width.
+            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleBlack.Width, 80), layer0);
 
             // Draw the Menu and navigation cursor
             x = 30; y += 330;

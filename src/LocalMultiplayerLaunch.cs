@@ -484,7 +484,7 @@ namespace Go
             #region Write_Title
 
             spriteBatch.Draw(textureTitleBlack, new Vector2(176, 80), color);
-            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleWhite.Width, 80), color);
+            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleBlack.Width, 80), color);
 
             #endregion
 

@@ -88,6 +88,9 @@ namespace Go
                                 this.menuItems.Add("Exit");
                                 break;
                         }
+                    // A shorter list keeps the cursor on its last entry.
+                    if (selectedEntry >= menuItems.Count)
+                        selectedEntry = menuItems.Count - 1;
                 }
             }
 
@@ -403,7 +406,7 @@ namespace Go
                 xpos = 176;
                 ypos = 80;
                 spriteBatch.Draw(textureG, new Vector2(xpos, ypos), white);
-                spriteBatch.Draw(textureO, new Vector2(xpos + textureO.Width, ypos), white);
+                spriteBatch.Draw(textureO, new Vector2(xpos + textureG.Width, ypos), white);
 
                 //Draw Menu Items
                 xpos = 30;

@@ -250,7 +250,7 @@ namespace Go
             xpos = 176;
             ypos = 80;
             spriteBatch.Draw(textureGame, new Vector2(xpos, ypos), white);
-            spriteBatch.Draw(texturePaused, new Vector2(xpos + texturePaused.Width, ypos), white);
+            spriteBatch.Draw(texturePaused, new Vector2(xpos + textureGame.Width, ypos), white);
 
             //Draw Menu Items
             xpos = 30;
@@ -334,12 +334,12 @@ namespace Go
                 else
                     gameTime = span.Hours + " hour, ";
 
-                if (span.Minutes > 1)
+                if (span.Minutes != 1)
                     gameTime += span.Minutes + " minutes, ";
                 else
                     gameTime += span.Minutes + " minute, ";
 
-                if (span.Seconds > 1)
+                if (span.Seconds != 1)
                     gameTime += span.Seconds + " seconds";
                 else
                     gameTime += span.Seconds + " second";
@@ -351,7 +351,7 @@ namespace Go
                 else
                     gameTime = span.Minutes + " minute, ";
 
-                if (span.Seconds > 1)
+                if (span.Seconds != 1)
                     gameTime += span.Seconds + " seconds";
                 else
                     gameTime += span.Seconds + " second";

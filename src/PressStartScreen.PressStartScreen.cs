@@ -41,8 +41,8 @@ namespace Go
             textureO = content.Load<Texture2D>("Textures/Titles/O");
             textureCursor = content.Load<Texture2D>("Textures/Backgrounds/backgroundCursor");
             textureGoCharacter = content.Load<Texture2D>("Textures/MenuItems/JapaneseGo");
-            // These static event subscriptions are added every time content loads and are never
-            // removed in UnloadContent, so each instance loaded stays subscribed.
+            // These static event subscriptions stay after UnloadContent, so the notices still come
+            // on the main menu; MessageBoxHandler removes them when it makes a new title screen.
             SignedInGamer.SignedIn += new EventHandler<SignedInEventArgs>(SignedIn_EA);
             SignedInGamer.SignedOut += new EventHandler<SignedOutEventArgs>(SignedOut_EA);
 
@@ -151,9 +151,8 @@ namespace Go
             x = 176;
             y = 80;
             spriteBatch.Draw(textureG, new Vector2(x, y), colorWhite);
-            // O is placed right after G, offset by O's own width. This lines up only when both
-            // letter textures share the same width.
-            spriteBatch.Draw(textureO, new Vector2(x + textureO.Width, y), colorWhite);
+            // O is placed right after G, offset by G's width.
+            spriteBatch.Draw(textureO, new Vector2(x + textureG.Width, y), colorWhite);
          
             x = 30;
             // The menu starts 250 pixels below the logo, at y = 330, and each item is 60 pixels
@@ -231,6 +230,9 @@ namespace Go
             {
                 ScreenManager.RemoveScreen(screens[i]);
             }
+            // The new title screen subscribes in its place.
+            SignedInGamer.SignedIn -= SignedIn_EA;
+            SignedInGamer.SignedOut -= SignedOut_EA;
             ScreenManager.AddScreen(new BackgroundScreenMenu(), null);
             ScreenManager.AddScreen(new PressStartScreen(), null);
         }

@@ -306,7 +306,7 @@ namespace Go
             xPos = 176;
             yPos = 80;
             spriteBatch.Draw(textureTitleBlack, new Vector2(xPos, yPos), colourWhite);
-            spriteBatch.Draw(textureTitleWhite, new Vector2(xPos + textureTitleWhite.Width, yPos), colourWhite);
+            spriteBatch.Draw(textureTitleWhite, new Vector2(xPos + textureTitleBlack.Width, yPos), colourWhite);
 
             //*********
             // Cursor
@@ -357,8 +357,8 @@ namespace Go
         /// </summary>
         internal void SessionsFound(object sender, OperationCompletedEventArgs e)
         {
-            // If EndFind throws, availableSessions stays null, so the list below is left empty and
-            // the screen stays up only until its own Update sees it covered by the message box.
+            // If EndFind throws, availableSessions stays null and this screen, which would list
+            // nothing, closes behind the message box.
             try
             {
                 //Goes through every session that is available
@@ -374,6 +374,7 @@ namespace Go
                 messageBox.Accepted += FailedMessageBox;
                 messageBox.Cancelled += FailedMessageBox;
 
+                ExitScreen();
                 ScreenManager.AddScreen(messageBox, ControllingPlayer);
                 Console.Write(networkException.Message);
             }
@@ -388,6 +389,7 @@ namespace Go
                 messageBox.Accepted += FailedMessageBox;
                 messageBox.Cancelled += FailedMessageBox;
 
+                ExitScreen();
                 ScreenManager.AddScreen(messageBox, ControllingPlayer);
                 Console.Write(gamerPrivilegeException.Message);
             }

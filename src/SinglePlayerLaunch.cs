@@ -399,9 +399,9 @@ namespace Go
             spriteBatch.Begin();
 
             spriteBatch.Draw(textureTitleBlack, new Vector2(176, 80), white);
-            // The second title texture is placed directly after the first, using its own width as
-            // the offset, so the two halves join edge to edge.
-            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleWhite.Width, 80), white);
+            // The second title texture is placed directly after the first, using the first's width
+            // as the offset, so the two halves join edge to edge.
+            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleBlack.Width, 80), white);
 
             drawCursorX = 30;
             textHeight += 300;

@@ -161,7 +161,7 @@ namespace Go
 
 
             spriteBatch.Draw(textureTitleBlack, new Vector2(menuX, menuY), textColor);
-            spriteBatch.Draw(textureTitleWhite, new Vector2(menuX + textureTitleWhite.Width, menuY), textColor);
+            spriteBatch.Draw(textureTitleWhite, new Vector2(menuX + textureTitleBlack.Width, menuY), textColor);
             
 
             menuX = 30;
@@ -272,12 +272,13 @@ namespace Go
             }
             catch (NetworkException e)
             {
-                MessageBoxScreen messageBox = new MessageBoxScreen("Could not create session.",
+                MessageBoxScreen messageBox = new MessageBoxScreen("Could not search for the session.",
                     "Networking Error", MessageBoxScreen.MessageBoxType.OkayOnly);
 
                 messageBox.Accepted += FailedMessageBox;
                 messageBox.Cancelled += FailedMessageBox;
 
+                ScreenManager.RemoveScreen(searchResultScreen);
                 ScreenManager.AddScreen(messageBox, ControllingPlayer.Value);
                 Console.Write(e.Message);
             }
@@ -290,6 +291,7 @@ namespace Go
                 messageBox.Accepted += FailedMessageBox;
                 messageBox.Cancelled += FailedMessageBox;
 
+                ScreenManager.RemoveScreen(searchResultScreen);
                 ScreenManager.AddScreen(messageBox, ControllingPlayer.Value);
                 Console.Write(e.Message);
             }

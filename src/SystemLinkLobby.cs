@@ -105,6 +105,13 @@ namespace Go
         // Unload graphics content once the game is over
         public override void UnloadContent()
         {
+            // A session handed to the game no longer raises this lobby's handlers.
+            if (networkSession != null)
+            {
+                networkSession.GamerJoined -= gamerJoinedHandler;
+                networkSession.GameStarted -= gameStartedHandler;
+                networkSession.SessionEnded -= sessionEndedHandler;
+            }
             content.Unload();
         }
 
@@ -158,6 +165,7 @@ namespace Go
                     networkSession.Dispose();
                     networkSession = null;
                 }
+                ExitScreen();
 
                 System.Console.Write(e);
             }     
@@ -464,7 +472,7 @@ namespace Go
             spriteBatch.Begin();
 
             spriteBatch.Draw(textureTitleBlack, new Vector2(176, 80), tColor);
-            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleWhite.Width, 80), tColor);            
+            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleBlack.Width, 80), tColor);            
 
             // If the screen is active, draw the cursor beside the selected entry
             xOffset = 30;
@@ -824,7 +832,7 @@ namespace Go
         // Explicit destructor for IDisposable
         ~SystemLinkLobby()
         {
-            Dispose(true);            
+            Dispose(false);            
         }
 
         // Implementation of IDisposable

@@ -259,7 +259,7 @@ namespace Go
             xPos = 176;
             yPos = 80;
             spriteBatch.Draw(textureTitleBlack, new Vector2(xPos, yPos), colourWhite);
-            spriteBatch.Draw(textureTitleWhite, new Vector2(xPos + textureTitleWhite.Width, yPos), colourWhite);
+            spriteBatch.Draw(textureTitleWhite, new Vector2(xPos + textureTitleBlack.Width, yPos), colourWhite);
 
             //*********
             // Cursor
@@ -384,12 +384,12 @@ namespace Go
             {
                 //Alert the user that an error occurred and the variable networkException
                 //will return what the error was
-                MessageBoxScreen messageBox = new MessageBoxScreen("Could not create session.", "Networking Error", MessageBoxScreen.MessageBoxType.OkayOnly);
+                MessageBoxScreen messageBox = new MessageBoxScreen("Could not search for the session.", "Networking Error", MessageBoxScreen.MessageBoxType.OkayOnly);
                 messageBox.Accepted += FailedMessageBox;
                 messageBox.Cancelled += FailedMessageBox;
 
-                // The results screen added above stays open behind this message box; its own
-                // Update closes it once it is covered.
+                // The results screen added above would get no results; it closes.
+                ScreenManager.RemoveScreen(searchResults);
                 ScreenManager.AddScreen(messageBox, ControllingPlayer);
                 Console.Write(networkException.Message);
             }
@@ -399,6 +399,7 @@ namespace Go
                 messageBox.Accepted += FailedMessageBox;
                 messageBox.Cancelled += FailedMessageBox;
 
+                ScreenManager.RemoveScreen(searchResults);
                 ScreenManager.AddScreen(messageBox, ControllingPlayer);
                 Console.Write(gamerPrivilegeException.Message);
             }

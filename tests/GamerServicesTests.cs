@@ -79,6 +79,7 @@ namespace Go.Tests
             Gamer.SignedInGamers[PlayerIndex.One].SignOut();
             Harness.Settle();
             Assert.StartsWith("A profile has", Message());
+            Assert.Single(Harness.Screens, screen => screen is MessageBoxScreen);
             Harness.Press(Keys.Enter);
             Assert.IsType<PressStartScreen>(Harness.Top);
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
@@ -50,6 +51,9 @@ namespace Go.Tests
             if (Gamer.SignedInGamers[PlayerIndex.One] != null)
                 Gamer.SignedInGamers[PlayerIndex.One].SignOut();
             Guide.IsTrialMode = true;
+            // As at the game's start, only the title screen added below listens for sign-ins.
+            foreach (string name in new[] { "SignedIn", "SignedOut" })
+                typeof(SignedInGamer).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Manager.AddScreen(new BackgroundScreenMenu(), null);
             Manager.AddScreen(new PressStartScreen(), null);
             Settle();

@@ -148,5 +148,21 @@ namespace Go.Tests
             Assert.False(Go.NetworkSession.IsHost);
             Assert.Equal(tag, Go.NetworkSession.RemoteGamers[0].Gamertag);
         }
+
+        [Fact]
+        public void AnInviteToASessionThatHasEndedShowsTheErrorBox()
+        {
+            Tag(true, 3);
+            Harness.Press(Keys.Down);
+            Harness.Press(Keys.Enter);
+            Harness.Press(Keys.Y);
+            Harness.Press(Keys.Escape);         // the host leaves; the invite is still pending
+
+            NetworkSession.AcceptInvite();
+            Harness.Settle();
+
+            Assert.IsType<MessageBoxScreen>(Harness.Top);
+            Assert.Null(Go.NetworkSession);
+        }
     }
 }

@@ -102,6 +102,19 @@ namespace Go.Tests
         }
 
         [Fact]
+        public void CollectingTheLobbiesLeavesTheGamesTheirSession()
+        {
+            StartGame(0);
+
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Harness.Frame();
+
+            Assert.Equal(2, NetworkSession.sessions.Count);
+            Assert.Equal(2, Harness.Screens.OfType<SystemLinkGame>().Count());
+        }
+
+        [Fact]
         public void ExitGameLeavesTheSessionAndTheOtherConsoleIsToldAndSentToTheMainMenu()
         {
             StartGame(0);
