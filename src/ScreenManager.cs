@@ -349,14 +349,14 @@ namespace Go
         {
             if (ControllerOne.PlayerIndex == player)
             {
-                SoundEffect.MasterVolume = (float)(ControllerOne.SoundVolume / 10f);
-                MediaPlayer.Volume = (float)(ControllerOne.MusicVolume / 10f);
+                SoundEffect.MasterVolume = ControllerOne.SoundVolume / 10f;
+                MediaPlayer.Volume = ControllerOne.MusicVolume / 10f;
                                 
             }
             else if (ControllerTwo.PlayerIndex == player)
             {
-                SoundEffect.MasterVolume = (float)(ControllerTwo.SoundVolume / 10f);
-                MediaPlayer.Volume = (float)(ControllerTwo.MusicVolume / 10f);
+                SoundEffect.MasterVolume = ControllerTwo.SoundVolume / 10f;
+                MediaPlayer.Volume = ControllerTwo.MusicVolume / 10f;
             }
         }
 
