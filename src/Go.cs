@@ -40,7 +40,7 @@ namespace Go
 
         private GraphicsDeviceManager graphics;
         private ScreenManager screenManager;
-        private EventHandler<InviteAcceptedEventArgs> gamerIniviteHandler;
+        private EventHandler<InviteAcceptedEventArgs> gamerInviteHandler;
 
         /// <summary>
         /// The one session the game tracks. The invite handler replaces it, and other screens read
@@ -74,8 +74,8 @@ namespace Go
 
             // The handler is subscribed in the constructor so an invite accepted at any point,
             // even before the menus appear, is handled.
-            gamerIniviteHandler = new EventHandler<InviteAcceptedEventArgs>(networksession_GamerInivite);
-            NetworkSession.InviteAccepted += gamerIniviteHandler;
+            gamerInviteHandler = new EventHandler<InviteAcceptedEventArgs>(networkSession_InviteAccepted);
+            NetworkSession.InviteAccepted += gamerInviteHandler;
 
         }
 
@@ -85,7 +85,7 @@ namespace Go
             base.Draw(gameTime);
         }
 
-        void networksession_GamerInivite(object sender, InviteAcceptedEventArgs e)
+        void networkSession_InviteAccepted(object sender, InviteAcceptedEventArgs e)
         {
             // For an invite to the session already running, the accepting local gamer is added to
             // that session instead of joining a new one.

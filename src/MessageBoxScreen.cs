@@ -18,7 +18,7 @@ namespace Go
         #region Fields
         string message;
         string title;
-        string[] iMessage;
+        string[] messageLines;
         Texture2D backgroundTexture;
         SpriteFont fontTitle, fontInfo, fontButtons;
         private bool isVisible = true;
@@ -133,36 +133,36 @@ namespace Go
             ScreenManager.FadeBackBufferToBlack(TransitionAlpha * 2f / 3);
             
             // Center the message text in the viewport.
-            Vector2 backgroundSize = Vector2.Zero;
+            Vector2 backgroundPosition = Vector2.Zero;
             // Positions assume a 1280x720 layout centred on (640, 360) rather than reading the
             // viewport size, so the box stays fixed if the resolution changes.
-            backgroundSize.X = 640 - (backgroundTexture.Width / 2);
-            backgroundSize.Y = 360 - (backgroundTexture.Height / 2);
-            Vector2 titleSize = Vector2.Zero;
-            titleSize.X = 640 - fontTitle.MeasureString(title).X / 2;
-            titleSize.Y = 360f - fontTitle.MeasureString(title).Y / 2 - 98;
-            Vector2 messageSize = Vector2.Zero;
-            Vector2 buttonSize1 = Vector2.Zero;
-            buttonSize1.X = 640 - (backgroundTexture.Width / 2) + 5;
-            buttonSize1.Y = 400;
-            Vector2 buttonSize2 = Vector2.Zero;
-            buttonSize2.X = 640 + (backgroundTexture.Width / 2) - 52;
-            buttonSize2.Y = 400;
+            backgroundPosition.X = 640 - (backgroundTexture.Width / 2);
+            backgroundPosition.Y = 360 - (backgroundTexture.Height / 2);
+            Vector2 titlePosition = Vector2.Zero;
+            titlePosition.X = 640 - fontTitle.MeasureString(title).X / 2;
+            titlePosition.Y = 360f - fontTitle.MeasureString(title).Y / 2 - 98;
+            Vector2 linePosition = Vector2.Zero;
+            Vector2 leftButtonPosition = Vector2.Zero;
+            leftButtonPosition.X = 640 - (backgroundTexture.Width / 2) + 5;
+            leftButtonPosition.Y = 400;
+            Vector2 rightButtonPosition = Vector2.Zero;
+            rightButtonPosition.X = 640 + (backgroundTexture.Width / 2) - 52;
+            rightButtonPosition.Y = 400;
 
             if (isVisible)
             {
                 spriteBatch.Begin();
-                spriteBatch.Draw(backgroundTexture, backgroundSize, Color.White);
-                spriteBatch.DrawString(fontTitle, title, titleSize, Color.Black);
+                spriteBatch.Draw(backgroundTexture, backgroundPosition, Color.White);
+                spriteBatch.DrawString(fontTitle, title, titlePosition, Color.Black);
 
-                // One line per element of iMessage, each centred horizontally on x = 640 and
+                // One line per element of messageLines, each centred horizontally on x = 640 and
                 // stepped 25 pixels down from 60 above the centre; a three-line message puts its
                 // lines at offsets -60, -35 and -10 before half-height correction.
-                for (int i = 0; i < iMessage.Length; i++)
+                for (int i = 0; i < messageLines.Length; i++)
                 {
-                    messageSize.X = 640 - fontInfo.MeasureString(iMessage[i]).X / 2; ;
-                    messageSize.Y = 360 - fontInfo.MeasureString(iMessage[i]).Y / 2 -60 + (i * 25);
-                    spriteBatch.DrawString(fontInfo, iMessage[i], messageSize, Color.Black); 
+                    linePosition.X = 640 - fontInfo.MeasureString(messageLines[i]).X / 2; ;
+                    linePosition.Y = 360 - fontInfo.MeasureString(messageLines[i]).Y / 2 -60 + (i * 25);
+                    spriteBatch.DrawString(fontInfo, messageLines[i], linePosition, Color.Black); 
                 }
 
                     // Temp draws no buttons, and HandleInput ignores input for it, so something
@@ -173,32 +173,32 @@ namespace Go
                         // as button icons; their labels are offset from the icon's top-left by
                         // hand-tuned amounts.
                         spriteBatch.DrawString(fontButtons, "'",
-                            buttonSize2, Color.White, 0, Vector2.Zero, 0.6f, SpriteEffects.None, 1);
-                        spriteBatch.DrawString(fontTitle, "Okay", new Vector2(buttonSize2.X - 82, buttonSize2.Y + 36),
+                            rightButtonPosition, Color.White, 0, Vector2.Zero, 0.6f, SpriteEffects.None, 1);
+                        spriteBatch.DrawString(fontTitle, "Okay", new Vector2(rightButtonPosition.X - 82, rightButtonPosition.Y + 36),
                             Color.Black);
                     }
                     else if(messageBoxType == MessageBoxType.OkayCancel)
                     {
-                        spriteBatch.DrawString(fontButtons, ")", buttonSize1,
+                        spriteBatch.DrawString(fontButtons, ")", leftButtonPosition,
                             Color.White, 0, Vector2.Zero, 0.6f, SpriteEffects.None, 1);
-                        spriteBatch.DrawString(fontTitle, "Cancel", new Vector2(buttonSize1.X + 47, buttonSize1.Y + 36),
+                        spriteBatch.DrawString(fontTitle, "Cancel", new Vector2(leftButtonPosition.X + 47, leftButtonPosition.Y + 36),
                             Color.Black);
                         spriteBatch.DrawString(fontButtons, "'",
-                            buttonSize2, Color.White, 0, Vector2.Zero, 0.6f, SpriteEffects.None, 1);
-                        spriteBatch.DrawString(fontTitle, "Okay", new Vector2(buttonSize2.X - 82, buttonSize2.Y + 36),
+                            rightButtonPosition, Color.White, 0, Vector2.Zero, 0.6f, SpriteEffects.None, 1);
+                        spriteBatch.DrawString(fontTitle, "Okay", new Vector2(rightButtonPosition.X - 82, rightButtonPosition.Y + 36),
                             Color.Black);
                     }
                     else if(messageBoxType == MessageBoxType.YesNo)
                     {
-                        spriteBatch.DrawString(fontButtons, ")", buttonSize1,
+                        spriteBatch.DrawString(fontButtons, ")", leftButtonPosition,
                             Color.White, 0, Vector2.Zero, 0.6f, SpriteEffects.None, 1);
-                        spriteBatch.DrawString(fontTitle, "No", new Vector2(buttonSize1.X + 47, buttonSize1.Y + 36),
+                        spriteBatch.DrawString(fontTitle, "No", new Vector2(leftButtonPosition.X + 47, leftButtonPosition.Y + 36),
                             Color.Black);
                         spriteBatch.DrawString(fontButtons, "'",
-                            buttonSize2, Color.White, 0, Vector2.Zero, 0.6f, SpriteEffects.None, 1);
+                            rightButtonPosition, Color.White, 0, Vector2.Zero, 0.6f, SpriteEffects.None, 1);
                         // "Yes" is shorter than "Okay", so it is shifted by 52 instead of 82 to
                         // keep it close to the right-hand icon.
-                        spriteBatch.DrawString(fontTitle, "Yes", new Vector2(buttonSize2.X - 52, buttonSize2.Y + 36),
+                        spriteBatch.DrawString(fontTitle, "Yes", new Vector2(rightButtonPosition.X - 52, rightButtonPosition.Y + 36),
                             Color.Black);
                     }
 
@@ -229,12 +229,12 @@ namespace Go
             {
                 // A trailing '\n' yields an empty final element, which still takes a 25 pixel
                 // line; "\r" is not removed, so "\r\n" endings leave a '\r' in each line.
-                iMessage = message.Split(new char[] { '\n' });
+                messageLines = message.Split(new char[] { '\n' });
             }
             else
             {
-                this.iMessage = new string[1];
-                this.iMessage[0] = message;
+                this.messageLines = new string[1];
+                this.messageLines[0] = message;
             }
         }
 

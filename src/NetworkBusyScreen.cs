@@ -16,7 +16,7 @@ namespace Go
     {
         string message;
         IAsyncResult asyncResult;
-        int num = 0;
+        int dotPhase = 0;
 
         public event EventHandler<OperationCompletedEventArgs> OperationCompleted;
 
@@ -70,7 +70,7 @@ namespace Go
              
             Vector2 drawPos = new Vector2(0,0);
 
-            String tempMessage = message;
+            String dottedMessage = message;
 
 
             // The message is centred without its dots, so the text does not shift as the dots
@@ -82,25 +82,25 @@ namespace Go
 
             // The dot count cycles 1, 2, 3 on every Draw call, so the animation speed follows the
             // frame rate.
-            switch(num)
+            switch(dotPhase)
             {
                 case 0:
-                    tempMessage = tempMessage + ".";
-                    num = 1;
+                    dottedMessage = dottedMessage + ".";
+                    dotPhase = 1;
                     break;
                 case 1:
-                    tempMessage = tempMessage + "..";
-                    num = 2;
+                    dottedMessage = dottedMessage + "..";
+                    dotPhase = 2;
                     break;
                 case 2:
-                    tempMessage = tempMessage + "...";
-                    num = 0;
+                    dottedMessage = dottedMessage + "...";
+                    dotPhase = 0;
                     break;
 
             }
 
 
-            spriteBatch.DrawString(ScreenManager.Font, tempMessage, drawPos, Color.White);
+            spriteBatch.DrawString(ScreenManager.Font, dottedMessage, drawPos, Color.White);
             spriteBatch.End();
 
 

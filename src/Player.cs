@@ -87,9 +87,9 @@ namespace Go
             playerIndex = index;
             // The slot is null when nobody is signed in on that controller. That case is treated
             // the same as a guest.
-            SignedInGamer temp = Gamer.SignedInGamers[index];
+            SignedInGamer gamer = Gamer.SignedInGamers[index];
 
-            if (temp == null || temp.IsGuest == true)
+            if (gamer == null || gamer.IsGuest == true)
             {
                 // The enum name is appended, so PlayerIndex.One gives "Guest One".
                 name = "Guest " + index;
@@ -97,18 +97,18 @@ namespace Go
             }
             else
             {
-                name = temp.Gamertag;
+                name = gamer.Gamertag;
                 isGuest = false;
             }
         }
 
 
-        public void Update_Presence(GamerPresenceMode gp)
+        public void Update_Presence(GamerPresenceMode presenceMode)
         {
             // Presence is set only when a gamer is signed in on this index.
             if (Gamer.SignedInGamers[playerIndex] != null)
             {
-                Gamer.SignedInGamers[playerIndex].Presence.PresenceMode = gp;
+                Gamer.SignedInGamers[playerIndex].Presence.PresenceMode = presenceMode;
             }
 
         }
