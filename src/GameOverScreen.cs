@@ -132,8 +132,8 @@ namespace Go
                 {
                     // PlayerIndex is zero-based, so one is added to show "Controller 1" for
                     // PlayerIndex.One.
-                    int thePlayer = (int)Go.ControllerOne.PlayerIndex + 1;
-                    MessageBoxScreen messageBox = new MessageBoxScreen("Controller " + thePlayer + " was disconnected." +
+                    int playerNum = (int)Go.ControllerOne.PlayerIndex + 1;
+                    MessageBoxScreen messageBox = new MessageBoxScreen("Controller " + playerNum + " was disconnected." +
                         "\nPlease reconnect it and press the A button.", "Controller Disonnect", MessageBoxScreen.MessageBoxType.OkayOnly);
 
                     ScreenManager.AddScreen(messageBox, ControllingPlayer);
@@ -167,38 +167,38 @@ namespace Go
                     switch (selectedEntry)
                     {
                         case 0:
-                            ClosePauseMenu(false);
+                            CloseGameOverScreen(false);
                             break;
                         case 1:
-                            ClosePauseMenu(true);
+                            CloseGameOverScreen(true);
                             break;
                     }
                 }
             }
         }
 
-        public void ClosePauseMenu(bool exitGame)
+        public void CloseGameOverScreen(bool exitGame)
         {
-            int screenCount = 0;
-            GameScreen[] allScreens = ScreenManager.GetScreens();
+            int firstToRemove = 0;
+            GameScreen[] screens = ScreenManager.GetScreens();
 
             if (exitGame)
             {
                 // Exit removes the top three screens, Review Board only the top two, so the caller
                 // must have pushed exactly that many screens above whatever should remain; with
                 // fewer screens the index goes negative and the array access throws.
-                screenCount = allScreens.Length - 3;
-                ScreenManager.RemoveScreen(allScreens[screenCount]);
-                ScreenManager.RemoveScreen(allScreens[screenCount + 1]);
-                ScreenManager.RemoveScreen(allScreens[screenCount + 2]);
+                firstToRemove = screens.Length - 3;
+                ScreenManager.RemoveScreen(screens[firstToRemove]);
+                ScreenManager.RemoveScreen(screens[firstToRemove + 1]);
+                ScreenManager.RemoveScreen(screens[firstToRemove + 2]);
             }
             else
             {
                 // The top two screens are this summary and the one directly beneath it; removing
                 // both leaves the board visible for review.
-                screenCount = allScreens.Length - 2;
-                ScreenManager.RemoveScreen(allScreens[screenCount]);
-                ScreenManager.RemoveScreen(allScreens[screenCount + 1]);
+                firstToRemove = screens.Length - 2;
+                ScreenManager.RemoveScreen(screens[firstToRemove]);
+                ScreenManager.RemoveScreen(screens[firstToRemove + 1]);
             }
         }
 
@@ -214,10 +214,10 @@ namespace Go
             int x = 0, y = 0;
             // Make some handy references
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-            Viewport vp = ScreenManager.GraphicsDevice.Viewport;
-            Rectangle safeArea = new Rectangle(0, 0, vp.Width, vp.Height);
-            Color color = new Color(255, 255, 255, TransitionAlpha);
-            Color color2 = new Color(0, 0, 0, TransitionAlpha);
+            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
+            Rectangle safeArea = new Rectangle(0, 0, viewport.Width, viewport.Height);
+            Color white = new Color(255, 255, 255, TransitionAlpha);
+            Color black = new Color(0, 0, 0, TransitionAlpha);
 
             spriteBatch.Begin();
 
@@ -225,8 +225,8 @@ namespace Go
             x = 176;
             y = 80;
 
-            spriteBatch.Draw(textureGame, new Vector2(x, y), color);
-            spriteBatch.Draw(textureOver, new Vector2(x + textureGame.Width, y), color);
+            spriteBatch.Draw(textureGame, new Vector2(x, y), white);
+            spriteBatch.Draw(textureOver, new Vector2(x + textureGame.Width, y), white);
 
             // Draw Menu items
             x = 30;
@@ -235,7 +235,7 @@ namespace Go
             // The cursor is drawn only while this screen is active, and sits 9 pixels above its
             // entry so that it lines up with the 60-pixel row spacing.
             if (this.ScreenState == ScreenState.Active)
-                spriteBatch.Draw(textureCursor, new Vector2(x, y + (60 * selectedEntry) - 9), color);
+                spriteBatch.Draw(textureCursor, new Vector2(x, y + (60 * selectedEntry) - 9), white);
             x += 105;
 
             for (int i = 0; i < menuItems.Length; i++)
@@ -243,9 +243,9 @@ namespace Go
                 // The selected entry is highlighted only when the transition has finished; during
                 // a transition every entry uses the dark colour.
                 if(TransitionPosition == 0)
-                    spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(x, y + (60 * i)), (i == selectedEntry) ? color : color2);
+                    spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(x, y + (60 * i)), (i == selectedEntry) ? white : black);
                 else
-                    spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(x, y + (60 * i)), color2);       
+                    spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(x, y + (60 * i)), black);       
             }
             
             x = 128;
@@ -253,7 +253,7 @@ namespace Go
 
             // The colours are passed in swapped order, so score text is drawn in the dark colour
             // and the stone icons in the light colour.
-            Draw_Scoring_Info(spriteBatch, color2, color);
+            Draw_Scoring_Info(spriteBatch, black, white);
             spriteBatch.End();
         }
 

@@ -164,7 +164,7 @@ namespace Go
             public override void Update(GameTime gameTime, bool otherScreenHasFocus,
                                                            bool coveredByOtherScreen)
             {
-                bool flag = false;
+                bool signedInToLive = false;
                 // With no one signed in, the player index is not looked up. With others signed in
                 // but not this controller, the state is still SignedOut.
                 if (SignedInGamer.SignedInGamers.Count == 0)
@@ -179,9 +179,9 @@ namespace Go
                     {
                         //Check if the player is signed in to Xbox LIVE
                         if (SignedInGamer.SignedInGamers[Go.ControllerOne.PlayerIndex].IsSignedInToLive)
-                            flag = true;
+                            signedInToLive = true;
 
-                        State = (flag ? MainMenuState.SignedInLive : MainMenuState.SignedInLocal);
+                        State = (signedInToLive ? MainMenuState.SignedInLive : MainMenuState.SignedInLocal);
                     }
                     else
                         State = MainMenuState.SignedOut;

@@ -209,21 +209,21 @@ namespace Go
             // itself. Example: with 6 screens, indices 2, 3 and 4 go. Otherwise the top two
             // screens are removed. The stack must hold at least 4 or 2 screens, or the indexing
             // throws.
-            int screenLength = 0;
-            GameScreen[] screenList = ScreenManager.GetScreens();
+            int firstToRemove = 0;
+            GameScreen[] screens = ScreenManager.GetScreens();
 
             if (exitGame)
             {
-                screenLength = screenList.Length - 4;
-                ScreenManager.RemoveScreen(screenList[screenLength]);
-                ScreenManager.RemoveScreen(screenList[screenLength + 1]);
-                ScreenManager.RemoveScreen(screenList[screenLength + 2]);
+                firstToRemove = screens.Length - 4;
+                ScreenManager.RemoveScreen(screens[firstToRemove]);
+                ScreenManager.RemoveScreen(screens[firstToRemove + 1]);
+                ScreenManager.RemoveScreen(screens[firstToRemove + 2]);
             }
             else
             {
-                screenLength = screenList.Length - 2;
-                ScreenManager.RemoveScreen(screenList[screenLength]);
-                ScreenManager.RemoveScreen(screenList[screenLength + 1]);
+                firstToRemove = screens.Length - 2;
+                ScreenManager.RemoveScreen(screens[firstToRemove]);
+                ScreenManager.RemoveScreen(screens[firstToRemove + 1]);
             }
         }
 

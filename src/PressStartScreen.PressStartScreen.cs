@@ -43,8 +43,8 @@ namespace Go
             textureGoCharacter = content.Load<Texture2D>("Textures/MenuItems/JapaneseGo");
             // These static event subscriptions stay after UnloadContent, so the notices still come
             // on the main menu; MessageBoxHandler removes them when it makes a new title screen.
-            SignedInGamer.SignedIn += new EventHandler<SignedInEventArgs>(SignedIn_EA);
-            SignedInGamer.SignedOut += new EventHandler<SignedOutEventArgs>(SignedOut_EA);
+            SignedInGamer.SignedIn += new EventHandler<SignedInEventArgs>(OnGamerSignedIn);
+            SignedInGamer.SignedOut += new EventHandler<SignedOutEventArgs>(OnGamerSignedOut);
 
             //music background
             ScreenManager.PlaySong(0);
@@ -55,14 +55,14 @@ namespace Go
             content.Unload();
         }
         #endregion
-        #region Updated
+        #region Update
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
         }
 
         #endregion
-        #region Uplayers
+        #region Handle Input
          public override void HandleInput(InputState input)
          {
             // Input is ignored while transitioning or covered, e.g. while the exit confirmation is
@@ -128,7 +128,7 @@ namespace Go
         }
         void confirmwarning(IAsyncResult result)
         {
-            int? ChoseCheck = Guide.EndShowMessageBox(result);
+            int? chosenButton = Guide.EndShowMessageBox(result);
         }
         void ConfirmExitMessageBoxAccepted(object sender, PlayerIndexEventArgs e)
         {
@@ -192,7 +192,7 @@ namespace Go
         /// Raised by GamerServices when a profile signs out. The notice is queued for the player
         /// who signed out, and only while Go.profileCheck is true.
         /// </summary>
-        void SignedOut_EA(object sender, SignedOutEventArgs e)
+        void OnGamerSignedOut(object sender, SignedOutEventArgs e)
         {
             if (Go.profileCheck == true)
             {
@@ -209,7 +209,7 @@ namespace Go
         /// Shows the same return-to-title notice as a sign-out, but only while Go.profileCheck is
         /// true; otherwise a sign-in is ignored here.
         /// </summary>
-        void SignedIn_EA(object sender, SignedInEventArgs e)
+        void OnGamerSignedIn(object sender, SignedInEventArgs e)
         {
             if (Go.profileCheck == true)
             {
@@ -231,8 +231,8 @@ namespace Go
                 ScreenManager.RemoveScreen(screens[i]);
             }
             // The new title screen subscribes in its place.
-            SignedInGamer.SignedIn -= SignedIn_EA;
-            SignedInGamer.SignedOut -= SignedOut_EA;
+            SignedInGamer.SignedIn -= OnGamerSignedIn;
+            SignedInGamer.SignedOut -= OnGamerSignedOut;
             ScreenManager.AddScreen(new BackgroundScreenMenu(), null);
             ScreenManager.AddScreen(new PressStartScreen(), null);
         }
