@@ -34,7 +34,7 @@ namespace Go
             WhiteSeki
         }
 
-        IntersectionState iState = IntersectionState.Empty;
+        IntersectionState state = IntersectionState.Empty;
         List<int> checkNeighbors = new List<int>();
 
         Vector2 mBoardPosition = new Vector2(0, 0);
@@ -59,8 +59,8 @@ namespace Go
 
         public IntersectionState Intersection_State
         {
-            get { return iState; }
-            set { iState = value; }
+            get { return state; }
+            set { state = value; }
         }
 
         public List<int> CheckNeighbors
@@ -69,7 +69,7 @@ namespace Go
             set { checkNeighbors = value; }
         }
 
-        public Vector2 BoardPositon
+        public Vector2 BoardPosition
         {
             get { return mBoardPosition; }
             set { mBoardPosition = value; }
@@ -112,7 +112,7 @@ namespace Go
 
         public Intersection(Vector2 theBoardPos, Vector2 theScreenPos)
         {
-            BoardPositon = theBoardPos;
+            BoardPosition = theBoardPos;
             ScreenPosition = theScreenPos;
         }
 
