@@ -262,14 +262,13 @@ namespace Go
                 // Input comes from the pad of the player whose turn it is; when no pad here plays
                 // that colour, controller one may still look around and pause.
                 Player player = TurnController();
-                Player pad = (player != null) ? player : Go.ControllerOne;
-                PlayerIndex index = pad.PlayerIndex;
+                Player inputPlayer = (player != null) ? player : Go.ControllerOne;
+                PlayerIndex index = inputPlayer.PlayerIndex;
 
                 //===== Check if a controller was accidentaly disconnected. =====
                 if (!input.GamePadWasConnected[(int)index])
                 {
-                    int playerNum = (int)index + 1;
-                    MessageBoxScreen messageBox = new MessageBoxScreen("Controller " + playerNum + " was disconnected.\nPlease reconnect it and press the A button.", "Controller Disonnect", MessageBoxScreen.MessageBoxType.OkayOnly);
+                    MessageBoxScreen messageBox = new MessageBoxScreen("Controller " + ((int)index + 1) + " was disconnected.\nPlease reconnect it and press the A button.", "Controller Disonnect", MessageBoxScreen.MessageBoxType.OkayOnly);
                     ScreenManager.AddScreen(messageBox, index);
 
                 }//end if
@@ -304,7 +303,7 @@ namespace Go
                     ClampCamera();
                 }
                 else
-                    MoveCursor(input, index, pad.CursorSpeed);
+                    MoveCursor(input, index, inputPlayer.CursorSpeed);
 
                 if (player != null && !gameOver)
                 {
@@ -360,8 +359,8 @@ namespace Go
                 repeatTime += REPEAT_BASE / speed;
             }
 
-            int col = (int)MathHelper.Clamp(cursor % size + dx, 0, size - 1);
-            int row = (int)MathHelper.Clamp(cursor / size + dy, 0, size - 1);
+            int col = MathHelper.Clamp(cursor % size + dx, 0, size - 1);
+            int row = MathHelper.Clamp(cursor / size + dy, 0, size - 1);
             cursor = Index(col, row);
             FollowCursor();
 

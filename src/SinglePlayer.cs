@@ -20,10 +20,10 @@ namespace Go
 
         #region Initialization
 
-        public void SinglePlayerSetup(int blackStone, int boardSize, int handicaps, int scoring, int compensation, int komi, string playerName, string aiName, int ai)
+        public void SinglePlayerSetup(int blackStone, int boardSize, int handicaps, int scoring, int compensation, int komi, string playerName, string aiName, int aiLevel)
         {
             LocalPlayerSetup(blackStone, boardSize, handicaps, scoring, compensation, komi, playerName, aiName);
-            level = ai;
+            level = aiLevel;
         }
 
         #endregion
