@@ -241,7 +241,7 @@ namespace Go
 
                     // The busy screen is owned by the pad that pressed select, not by
                     // ControllingPlayer.
-                    ScreenManager.AddScreen(screen, new PlayerIndex?(playerIndex));
+                    ScreenManager.AddScreen(screen, playerIndex);
                 }
                 catch (NetworkException networkException)
                 {

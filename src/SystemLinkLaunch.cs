@@ -80,10 +80,10 @@ namespace Go
                 {
                     // The message always names controller one's index, not the index of
                     // ControllingPlayer.
-                    String temp_info = "Controller " + (((int)Go.ControllerOne.PlayerIndex) + 1).ToString() + " was disconnected.\n" +
+                    String message = "Controller " + (((int)Go.ControllerOne.PlayerIndex) + 1).ToString() + " was disconnected.\n" +
                                        "Please reconnect it and press the A button.";
 
-                    MessageBoxScreen messageBox = new MessageBoxScreen(temp_info, "Controller Disonnect", MessageBoxScreen.MessageBoxType.OkayOnly);
+                    MessageBoxScreen messageBox = new MessageBoxScreen(message, "Controller Disonnect", MessageBoxScreen.MessageBoxType.OkayOnly);
                     ScreenManager.AddScreen(messageBox, ControllingPlayer);
                 }
 
@@ -151,7 +151,7 @@ namespace Go
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
             Rectangle fullscreen = new Rectangle(0, 0, viewport.Width, viewport.Height);
 
-            Color textColor = new Color(255, 255, 255, TransitionAlpha);
+            Color whiteColor = new Color(255, 255, 255, TransitionAlpha);
             Color blackColor = new Color(0, 0, 0, TransitionAlpha);
 
             spriteBatch.Begin();
@@ -160,8 +160,8 @@ namespace Go
             menuY = 80;
 
 
-            spriteBatch.Draw(textureTitleBlack, new Vector2(menuX, menuY), textColor);
-            spriteBatch.Draw(textureTitleWhite, new Vector2(menuX + textureTitleBlack.Width, menuY), textColor);
+            spriteBatch.Draw(textureTitleBlack, new Vector2(menuX, menuY), whiteColor);
+            spriteBatch.Draw(textureTitleWhite, new Vector2(menuX + textureTitleBlack.Width, menuY), whiteColor);
             
 
             menuX = 30;
@@ -169,7 +169,7 @@ namespace Go
 
             // The cursor is aligned with the 60-pixel rows and raised 9 pixels. For example, entry
             // 2 puts it at 330 + 120 - 9 = 441.
-            if (ScreenState == ScreenState.Active) spriteBatch.Draw(textureCursor, new Vector2(menuX, (menuY + (60 * selectedEntry)) - 9), textColor);
+            if (ScreenState == ScreenState.Active) spriteBatch.Draw(textureCursor, new Vector2(menuX, (menuY + (60 * selectedEntry)) - 9), whiteColor);
             menuX += 105;
 
             for (int i = 0; i < menuItems.Length; i++)
@@ -179,7 +179,7 @@ namespace Go
                 if (TransitionPosition == 0)
                 {
                     if (i == selectedEntry)
-                        spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(menuX, menuY + (60 * i)), textColor);
+                        spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(menuX, menuY + (60 * i)), whiteColor);
                     else
                         spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(menuX, menuY + (60 * i)), blackColor);
                 }
@@ -196,7 +196,7 @@ namespace Go
             // (760, 120).
             menuX = 760;
             menuY = 120;
-            spriteBatch.Draw(textureGoCharacter, new Vector2(menuX, menuY), textColor);
+            spriteBatch.Draw(textureGoCharacter, new Vector2(menuX, menuY), whiteColor);
 
 
             spriteBatch.End();

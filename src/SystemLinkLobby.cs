@@ -460,26 +460,26 @@ namespace Go
 
         public override void Draw(GameTime gameTime)
         {
-            int xOffset = 0, yOffset = 0, iHolder;
+            int xOffset = 0, yOffset = 0, valueX;
             var spriteBatch = ScreenManager.SpriteBatch;            
             var viewport = ScreenManager.GraphicsDevice.Viewport;
             var fullscreen = new Rectangle(0, 0, viewport.Width, viewport.Height);
-            var tColor = new Color(255f, 255f, 255f, TransitionAlpha);
-            var bColor = new Color(0f, 0f, 0f, TransitionAlpha);          
+            var whiteColor = new Color(255f, 255f, 255f, TransitionAlpha);
+            var blackColor = new Color(0f, 0f, 0f, TransitionAlpha);          
             Vector2 position = new Vector2(135, 300);
 
             #region drawing
             spriteBatch.Begin();
 
-            spriteBatch.Draw(textureTitleBlack, new Vector2(176, 80), tColor);
-            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleBlack.Width, 80), tColor);            
+            spriteBatch.Draw(textureTitleBlack, new Vector2(176, 80), whiteColor);
+            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleBlack.Width, 80), whiteColor);            
 
             // If the screen is active, draw the cursor beside the selected entry
             xOffset = 30;
             yOffset = 300;
             if (ScreenState == ScreenState.Active)
             {
-                spriteBatch.Draw(textureCursor, new Vector2(30, yOffset + 50 * selectedEntry - 9), tColor);
+                spriteBatch.Draw(textureCursor, new Vector2(30, yOffset + 50 * selectedEntry - 9), whiteColor);
             }
 
             xOffset += 98;
@@ -487,56 +487,56 @@ namespace Go
             {
                 if (TransitionPosition == 0)
                 {
-                    spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(position.X, position.Y + 50 * (i)), i == selectedEntry ? tColor : bColor);
+                    spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(position.X, position.Y + 50 * (i)), i == selectedEntry ? whiteColor : blackColor);
                 }
                 else
                 {
-                    spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(position.X, position.Y + 50 * (i)), bColor);
+                    spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(position.X, position.Y + 50 * (i)), blackColor);
                 }
             }
 
             if (TransitionPosition == 0)
             {
-                iHolder = 755 - (int)fontMenu.MeasureString(blackStone[currentBlackStone]).X;
-                spriteBatch.DrawString(fontMenu, blackStone[currentBlackStone], new Vector2(iHolder, yOffset), selectedEntry == 0 ? Color.Blue : Color.Black);
-                iHolder = 755 - (int)fontMenu.MeasureString(boardSizes[currentBoardSizes]).X;
-                spriteBatch.DrawString(fontMenu, boardSizes[currentBoardSizes], new Vector2(iHolder, yOffset + 50), selectedEntry == 1 ? Color.Blue : Color.Black);
-                iHolder = 755 - (int)fontMenu.MeasureString(currentHandicaps.ToString()).X;
-                spriteBatch.DrawString(fontMenu, currentHandicaps.ToString(), new Vector2(iHolder, yOffset + 100), selectedEntry == 2 ? Color.Blue : Color.Black);
-                iHolder = 755 - (int)fontMenu.MeasureString(scoringTypes[currentScoringType]).X;
-                spriteBatch.DrawString(fontMenu, scoringTypes[currentScoringType], new Vector2(iHolder, yOffset + 150), selectedEntry == 3 ? Color.Blue : Color.Black);
-                iHolder = 755 - (int)fontMenu.MeasureString(compensationPoints[currentCompensationPoints]).X;
-                spriteBatch.DrawString(fontMenu, compensationPoints[currentCompensationPoints], new Vector2(iHolder, yOffset + 200), selectedEntry == 4 ? Color.Blue : Color.Black);
-                iHolder = 755 - (int)fontMenu.MeasureString(komiPoints[currentKomiPoints]).X;
-                spriteBatch.DrawString(fontMenu, komiPoints[currentKomiPoints], new Vector2(iHolder, yOffset + 250), selectedEntry == 5 ? Color.Blue : Color.Black);
+                valueX = 755 - (int)fontMenu.MeasureString(blackStone[currentBlackStone]).X;
+                spriteBatch.DrawString(fontMenu, blackStone[currentBlackStone], new Vector2(valueX, yOffset), selectedEntry == 0 ? Color.Blue : Color.Black);
+                valueX = 755 - (int)fontMenu.MeasureString(boardSizes[currentBoardSizes]).X;
+                spriteBatch.DrawString(fontMenu, boardSizes[currentBoardSizes], new Vector2(valueX, yOffset + 50), selectedEntry == 1 ? Color.Blue : Color.Black);
+                valueX = 755 - (int)fontMenu.MeasureString(currentHandicaps.ToString()).X;
+                spriteBatch.DrawString(fontMenu, currentHandicaps.ToString(), new Vector2(valueX, yOffset + 100), selectedEntry == 2 ? Color.Blue : Color.Black);
+                valueX = 755 - (int)fontMenu.MeasureString(scoringTypes[currentScoringType]).X;
+                spriteBatch.DrawString(fontMenu, scoringTypes[currentScoringType], new Vector2(valueX, yOffset + 150), selectedEntry == 3 ? Color.Blue : Color.Black);
+                valueX = 755 - (int)fontMenu.MeasureString(compensationPoints[currentCompensationPoints]).X;
+                spriteBatch.DrawString(fontMenu, compensationPoints[currentCompensationPoints], new Vector2(valueX, yOffset + 200), selectedEntry == 4 ? Color.Blue : Color.Black);
+                valueX = 755 - (int)fontMenu.MeasureString(komiPoints[currentKomiPoints]).X;
+                spriteBatch.DrawString(fontMenu, komiPoints[currentKomiPoints], new Vector2(valueX, yOffset + 250), selectedEntry == 5 ? Color.Blue : Color.Black);
             }
 
             // Draw the Game Info
             xOffset = 128;
             yOffset += 364;
-            spriteBatch.Draw(textureBlackStone, new Vector2(700, 80), tColor);
-            spriteBatch.Draw(textureWhiteStone, new Vector2(700, 150), tColor);
+            spriteBatch.Draw(textureBlackStone, new Vector2(700, 80), whiteColor);
+            spriteBatch.Draw(textureWhiteStone, new Vector2(700, 150), whiteColor);
 
             switch (currentBlackStone)
             {
                 case 0:
-                    spriteBatch.DrawString(fontInfo, blackStone[0], new Vector2(770, 97), bColor);
-                    spriteBatch.DrawString(fontInfo, blackStone[1], new Vector2(770, 167), bColor);
+                    spriteBatch.DrawString(fontInfo, blackStone[0], new Vector2(770, 97), blackColor);
+                    spriteBatch.DrawString(fontInfo, blackStone[1], new Vector2(770, 167), blackColor);
                     break;
                 case 1:
-                    spriteBatch.DrawString(fontInfo, blackStone[1], new Vector2(770, 97), bColor);
-                    spriteBatch.DrawString(fontInfo, blackStone[0], new Vector2(770, 167), bColor);
+                    spriteBatch.DrawString(fontInfo, blackStone[1], new Vector2(770, 97), blackColor);
+                    spriteBatch.DrawString(fontInfo, blackStone[0], new Vector2(770, 167), blackColor);
                     break;
                 case 2:
-                    spriteBatch.DrawString(fontInfo, "?", new Vector2(770, 97), bColor);
-                    spriteBatch.DrawString(fontInfo, "?", new Vector2(770, 167), bColor);
+                    spriteBatch.DrawString(fontInfo, "?", new Vector2(770, 97), blackColor);
+                    spriteBatch.DrawString(fontInfo, "?", new Vector2(770, 167), blackColor);
                     break;
             }
 
-            Draw_Board(spriteBatch, tColor);
+            Draw_Board(spriteBatch, whiteColor);
             
             // Draw the Players readiness
-            Draw_Scoring_Info(spriteBatch, bColor, tColor);
+            Draw_Scoring_Info(spriteBatch, blackColor, whiteColor);
             
             spriteBatch.End();
             #endregion          

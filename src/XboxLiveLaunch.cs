@@ -123,12 +123,12 @@ namespace Go
                     // PlayerIndex starts at zero, so One shows as "Controller 1".
                     int playerNumber = (int)Go.ControllerOne.PlayerIndex + 1;
 
-                    MessageBoxScreen confirmExitMessageBox = new MessageBoxScreen(
+                    MessageBoxScreen messageBox = new MessageBoxScreen(
                         "Controller " + playerNumber + " was disconnected.\n" + "Please reconnect it and press the A button.",
                         "Controller Disonnect",
                         MessageBoxScreen.MessageBoxType.OkayOnly);
 
-                    ScreenManager.AddScreen(confirmExitMessageBox, ControllingPlayer);
+                    ScreenManager.AddScreen(messageBox, ControllingPlayer);
 
                 }
 
