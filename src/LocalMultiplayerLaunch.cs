@@ -466,8 +466,8 @@ namespace Go
 
         public override void Draw(GameTime gameTime)
         {
-            int firstColumn = 0,
-                secondColumn = 0;
+            int x = 0,
+                y = 0;
 
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
@@ -488,10 +488,10 @@ namespace Go
 
             #endregion
 
-            // secondColumn starts at 300, the same y as the first menu row. Each value row below
+            // y starts at 300, the same y as the first menu row. Each value row below
             // is drawn 50 pixels lower, so it lines up with its label.
-            firstColumn = 30;
-            secondColumn += 300;
+            x = 30;
+            y += 300;
 
             #region Draw_Cursor
 
@@ -500,7 +500,7 @@ namespace Go
 
             #endregion
 
-            firstColumn += 98;
+            x += 98;
 
             #region Draw_Menu_Items
 
@@ -517,37 +517,37 @@ namespace Go
 
             #endregion
 
-            #region Draw_ArrowGraphics
+            #region Draw_Option_Values
 
             // Values are right-aligned to x = 755 by subtracting the measured text width. For
             // example, a 60-pixel string starts at x = 695. Values are hidden while the screen
             // transitions.
             if (TransitionPosition == 0)
             {
-                firstColumn = 755 - (int)(fontMenu.MeasureString(blackStone[currentBlackStone]).X);
-                spriteBatch.DrawString(fontMenu, blackStone[currentBlackStone], new Vector2(firstColumn, secondColumn), (selectedEntry == 0) ? Color.Blue : Color.Black);
+                x = 755 - (int)(fontMenu.MeasureString(blackStone[currentBlackStone]).X);
+                spriteBatch.DrawString(fontMenu, blackStone[currentBlackStone], new Vector2(x, y), (selectedEntry == 0) ? Color.Blue : Color.Black);
 
-                firstColumn = 755 - (int)(fontMenu.MeasureString(boardSizes[currentBoardSizes]).X);
-                spriteBatch.DrawString(fontMenu, boardSizes[currentBoardSizes], new Vector2(firstColumn, secondColumn + 50), (selectedEntry == 1) ? Color.Blue : Color.Black);
+                x = 755 - (int)(fontMenu.MeasureString(boardSizes[currentBoardSizes]).X);
+                spriteBatch.DrawString(fontMenu, boardSizes[currentBoardSizes], new Vector2(x, y + 50), (selectedEntry == 1) ? Color.Blue : Color.Black);
 
-                firstColumn = 755 - (int)(fontMenu.MeasureString(currentHandicaps.ToString()).X);
-                spriteBatch.DrawString(fontMenu, currentHandicaps.ToString(), new Vector2(firstColumn, secondColumn + 100), (selectedEntry == 2) ? Color.Blue : Color.Black);
+                x = 755 - (int)(fontMenu.MeasureString(currentHandicaps.ToString()).X);
+                spriteBatch.DrawString(fontMenu, currentHandicaps.ToString(), new Vector2(x, y + 100), (selectedEntry == 2) ? Color.Blue : Color.Black);
 
-                firstColumn = 755 - (int)(fontMenu.MeasureString(scoringTypes[currentScoringType]).X);
-                spriteBatch.DrawString(fontMenu, scoringTypes[currentScoringType], new Vector2(firstColumn, secondColumn + 150), (selectedEntry == 3) ? Color.Blue : Color.Black);
+                x = 755 - (int)(fontMenu.MeasureString(scoringTypes[currentScoringType]).X);
+                spriteBatch.DrawString(fontMenu, scoringTypes[currentScoringType], new Vector2(x, y + 150), (selectedEntry == 3) ? Color.Blue : Color.Black);
 
-                firstColumn = 755 - (int)(fontMenu.MeasureString(compensationPoints[currentCompensationPoints]).X);
-                spriteBatch.DrawString(fontMenu, compensationPoints[currentCompensationPoints], new Vector2(firstColumn, secondColumn + 200), (selectedEntry == 4) ? Color.Blue : Color.Black);
+                x = 755 - (int)(fontMenu.MeasureString(compensationPoints[currentCompensationPoints]).X);
+                spriteBatch.DrawString(fontMenu, compensationPoints[currentCompensationPoints], new Vector2(x, y + 200), (selectedEntry == 4) ? Color.Blue : Color.Black);
 
-                firstColumn = 755 - (int)(fontMenu.MeasureString(komiPoints[currentKomiPoints]).X);
-                spriteBatch.DrawString(fontMenu, komiPoints[currentKomiPoints], new Vector2(firstColumn, secondColumn + 250), (selectedEntry == 5) ? Color.Blue : Color.Black);
+                x = 755 - (int)(fontMenu.MeasureString(komiPoints[currentKomiPoints]).X);
+                spriteBatch.DrawString(fontMenu, komiPoints[currentKomiPoints], new Vector2(x, y + 250), (selectedEntry == 5) ? Color.Blue : Color.Black);
 
             }//end if
 
             #endregion
 
-            firstColumn = 128;
-            secondColumn += 364;
+            x = 128;
+            y += 364;
 
             #region Color_Chooser_Codes
 
@@ -588,7 +588,7 @@ namespace Go
             // prompt is hidden.
             if (blackStone[1] != Go.ControllerTwo.Name)
             {
-                #region Start_Game_Codes
+                #region Second_Controller_Codes
 
                 // "&" and "%" are glyphs in the button font, drawn at 65% scale as controller
                 // button icons.
