@@ -55,7 +55,7 @@ namespace Go
         int currentCompensationPoints = 0;
         int currentKomiPoints = 0;
 
-        int ai = 0;
+        int aiLevel = 0;
 
         public SinglePlayerLaunch()
         {
@@ -147,12 +147,12 @@ namespace Go
                     // blackStone.
                     if (!trialError)
                     {
-                        SinglePlayer single = new SinglePlayer();
+                        SinglePlayer singlePlayerScreen = new SinglePlayer();
 
-                        single.SinglePlayerSetup(currentBlackStone, currentBoardSizes, currentHandicaps, currentScoringType, currentCompensationPoints, currentKomiPoints,
-                            blackStone[0], blackStone[1], ai);
+                        singlePlayerScreen.SinglePlayerSetup(currentBlackStone, currentBoardSizes, currentHandicaps, currentScoringType, currentCompensationPoints, currentKomiPoints,
+                            blackStone[0], blackStone[1], aiLevel);
 
-                        ScreenManager.AddScreen(single, player);
+                        ScreenManager.AddScreen(singlePlayerScreen, player);
 
                         ScreenManager.RemoveScreen(this);
                     }
@@ -166,11 +166,11 @@ namespace Go
                 // Handle AI Level
                 if (input.IsNewButtonPress(Buttons.X, null, out player))
                 {
-                    ai++;
+                    aiLevel++;
 
-                    if (ai > 1)
+                    if (aiLevel > 1)
                     {
-                        ai = 0;
+                        aiLevel = 0;
                     }
                 }
 
@@ -382,8 +382,8 @@ namespace Go
 
         public override void Draw(GameTime gameTime)
         {
-            int drawCursorX = 0;
-            int textHeight = 0;
+            int x = 0;
+            int y = 0;
 
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
 
@@ -403,8 +403,8 @@ namespace Go
             // as the offset, so the two halves join edge to edge.
             spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleBlack.Width, 80), white);
 
-            drawCursorX = 30;
-            textHeight += 300;
+            x = 30;
+            y += 300;
 
             if (ScreenState == ScreenState.Active)
             {
@@ -413,7 +413,7 @@ namespace Go
                 spriteBatch.Draw(textureCursor, new Vector2(30, 300 + 50 * selectedEntry - 9), white);
             }
 
-            drawCursorX += 98;
+            x += 98;
 
             for (int i = 0; i < menuItems.Length; i++)
             {
@@ -430,28 +430,28 @@ namespace Go
             // lines up with its label at 50-pixel spacing from y 300.
             if (TransitionPosition == 0)
             {
-                drawCursorX = (755) - (int)fontMenu.MeasureString(blackStone[currentBlackStone]).X;
-                spriteBatch.DrawString(fontMenu, blackStone[currentBlackStone], new Vector2(drawCursorX, textHeight), selectedEntry == 0 ? Color.Blue : Color.Black);
+                x = 755 - (int)fontMenu.MeasureString(blackStone[currentBlackStone]).X;
+                spriteBatch.DrawString(fontMenu, blackStone[currentBlackStone], new Vector2(x, y), selectedEntry == 0 ? Color.Blue : Color.Black);
 
-                drawCursorX = (755) - (int)fontMenu.MeasureString(boardSizes[currentBoardSizes]).X;
-                spriteBatch.DrawString(fontMenu, boardSizes[currentBoardSizes], new Vector2(drawCursorX, textHeight + 50), selectedEntry == 1 ? Color.Blue : Color.Black);
+                x = 755 - (int)fontMenu.MeasureString(boardSizes[currentBoardSizes]).X;
+                spriteBatch.DrawString(fontMenu, boardSizes[currentBoardSizes], new Vector2(x, y + 50), selectedEntry == 1 ? Color.Blue : Color.Black);
 
-                drawCursorX = (755) - (int)fontMenu.MeasureString(currentHandicaps.ToString()).X;
-                spriteBatch.DrawString(fontMenu, currentHandicaps.ToString(), new Vector2(drawCursorX, textHeight + 100), selectedEntry == 2 ? Color.Blue : Color.Black);
+                x = 755 - (int)fontMenu.MeasureString(currentHandicaps.ToString()).X;
+                spriteBatch.DrawString(fontMenu, currentHandicaps.ToString(), new Vector2(x, y + 100), selectedEntry == 2 ? Color.Blue : Color.Black);
 
-                drawCursorX = (755) - (int)fontMenu.MeasureString(scoringTypes[currentScoringType]).X;
-                spriteBatch.DrawString(fontMenu, scoringTypes[currentScoringType], new Vector2(drawCursorX, textHeight + 150), selectedEntry == 3 ? Color.Blue : Color.Black);
+                x = 755 - (int)fontMenu.MeasureString(scoringTypes[currentScoringType]).X;
+                spriteBatch.DrawString(fontMenu, scoringTypes[currentScoringType], new Vector2(x, y + 150), selectedEntry == 3 ? Color.Blue : Color.Black);
 
-                drawCursorX = (755) - (int)fontMenu.MeasureString(compensationPoints[currentCompensationPoints]).X;
-                spriteBatch.DrawString(fontMenu, compensationPoints[currentCompensationPoints], new Vector2(drawCursorX, textHeight + 200), selectedEntry == 4 ? Color.Blue : Color.Black);
+                x = 755 - (int)fontMenu.MeasureString(compensationPoints[currentCompensationPoints]).X;
+                spriteBatch.DrawString(fontMenu, compensationPoints[currentCompensationPoints], new Vector2(x, y + 200), selectedEntry == 4 ? Color.Blue : Color.Black);
 
-                drawCursorX = (755) - (int)fontMenu.MeasureString(komiPoints[currentKomiPoints]).X;
-                spriteBatch.DrawString(fontMenu, komiPoints[currentKomiPoints], new Vector2(drawCursorX, textHeight + 250), selectedEntry == 5 ? Color.Blue : Color.Black);
+                x = 755 - (int)fontMenu.MeasureString(komiPoints[currentKomiPoints]).X;
+                spriteBatch.DrawString(fontMenu, komiPoints[currentKomiPoints], new Vector2(x, y + 250), selectedEntry == 5 ? Color.Blue : Color.Black);
             }
 
             //Draw Right Text
-            drawCursorX = 128;
-            textHeight += 364;
+            x = 128;
+            y += 364;
 
             spriteBatch.Draw(textureBlackStone, new Vector2(700, 80), white);
             spriteBatch.Draw(textureWhiteStone, new Vector2(700, 150), white);
@@ -479,15 +479,15 @@ namespace Go
             // start labels.
             spriteBatch.DrawString(fontButtons, "&", new Vector2(780, 490), white, 0.0f, Vector2.Zero, 0.65f, SpriteEffects.None, 1.0f);
 
-            if (ai == 0)
+            if (aiLevel == 0)
             {
                 spriteBatch.DrawString(fontInfo, "AI:  Really Easy", new Vector2(835, 537), black);
             }
-            else if (ai == 1)
+            else if (aiLevel == 1)
             {
                 spriteBatch.DrawString(fontInfo, "AI:  More Thoughtful", new Vector2(835, 537), black);
             }
-            else if (ai == 2)
+            else if (aiLevel == 2)
             {
                 spriteBatch.DrawString(fontInfo, "AI:  A Bit Better", new Vector2(835, 537), black);
             }
