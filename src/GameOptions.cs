@@ -316,7 +316,7 @@ namespace Go
             // Both colours fade with the screen transition through their alpha, so they match
             // TransitionAlpha.
             Color color = new Color(255.0f, 255.0f, 255.0f, TransitionAlpha);
-            Color color2 = new Color(0.0f, 0.0f, 0.0f, TransitionAlpha);
+            Color textColor = new Color(0.0f, 0.0f, 0.0f, TransitionAlpha);
 
             spriteBatch.Begin();
             {
@@ -337,12 +337,12 @@ namespace Go
                 x += 105;
                 for (int i = 0; i < menuItems.Length; i++)
                 {
-                    // While the screen is fading in or out, every item is drawn in color2 so none
+                    // While the screen is fading in or out, every item is drawn in textColor so none
                     // is highlighted.
                     if (TransitionPosition == 0)
-                        spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(x, y + 50 * i), (i == selectedEntry) ? color : color2);
+                        spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(x, y + 50 * i), (i == selectedEntry) ? color : textColor);
                     else
-                        spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(x, y + 50 * i), color2);
+                        spriteBatch.DrawString(fontMenu, menuItems[i], new Vector2(x, y + 50 * i), textColor);
                 }
 
                 // Values are drawn only when fully on screen. They use fixed colours that do not
@@ -351,13 +351,13 @@ namespace Go
                 {
                     // Values are right-aligned against x = 755 by subtracting their measured
                     // width, so 10 and 5 end at the same edge.
-                    x = 755 - (int)fontMenu.MeasureString((string)cursorSpeed.ToString()).X;
+                    x = 755 - (int)fontMenu.MeasureString(cursorSpeed.ToString()).X;
                     spriteBatch.DrawString(fontMenu, cursorSpeed.ToString(), new Vector2(x, y), (selectedEntry == 0) ? Color.Blue : Color.Black); // cursor speed
 
-                    x = 755 - (int)fontMenu.MeasureString((string)effectsVolume.ToString()).X;
+                    x = 755 - (int)fontMenu.MeasureString(effectsVolume.ToString()).X;
                     spriteBatch.DrawString(fontMenu, effectsVolume.ToString(), new Vector2(x, y + 50), (selectedEntry == 1) ? Color.Blue : Color.Black); // effects volume
 
-                    x = 755 - (int)fontMenu.MeasureString((string)musicVolume.ToString()).X;
+                    x = 755 - (int)fontMenu.MeasureString(musicVolume.ToString()).X;
                     spriteBatch.DrawString(fontMenu, musicVolume.ToString(), new Vector2(x, y + 100), (selectedEntry == 2) ? Color.Blue : Color.Black); // music volume
 
                     // currentRumble must stay 0 or 1 here; the wrapping in HandleInput keeps it in
@@ -375,11 +375,11 @@ namespace Go
                 // panel to the credits.
                 if (selectedEntry == 4)
                 {
-                    Draw_Credits(spriteBatch, color2);
+                    Draw_Credits(spriteBatch, textColor);
                 }
                 else
                 {
-                    Draw_Scoring_Info(spriteBatch, color2, color);
+                    Draw_Scoring_Info(spriteBatch, textColor, color);
                 }
 
             }
