@@ -184,10 +184,10 @@ namespace Go
         {
             // First pass: any empty point next to any group point makes the result false. That
             // includes empty points reached through neighbours that were skipped during the fill.
-            int i = 0;
-            for (; i < completedNodes.Count; i++)
+            int node = 0;
+            for (; node < completedNodes.Count; node++)
             {
-                int currentNode = completedNodes[i];
+                int currentNode = completedNodes[node];
                 int up = allNodes[currentNode].CheckNeighbors[0];
                 int right = allNodes[currentNode].CheckNeighbors[1];
                 int down = allNodes[currentNode].CheckNeighbors[2];
@@ -205,37 +205,37 @@ namespace Go
             // Second pass: each recorded border neighbour that is on the board must be exactly
             // surroundingState, while edge sides are ignored. The result is true only when both
             // passes find nothing.
-            i = 0;
-            for (; i < topBorderNodes.Count; i++)
+            node = 0;
+            for (; node < topBorderNodes.Count; node++)
             {
-                int currentNode = topBorderNodes[i];
+                int currentNode = topBorderNodes[node];
                 int up = allNodes[currentNode].CheckNeighbors[0];
                 if (up != -1 && allNodes[up].Intersection_State != surroundingState)
                     return false;
             }
 
-            i = 0;
-            for (; i < rightBorderNodes.Count; i++)
+            node = 0;
+            for (; node < rightBorderNodes.Count; node++)
             {
-                int currentNode = rightBorderNodes[i];
+                int currentNode = rightBorderNodes[node];
                 int right = allNodes[currentNode].CheckNeighbors[1];
                 if (right != -1 && allNodes[right].Intersection_State != surroundingState)
                     return false;
             }
 
-            i = 0;
-            for (; i < downBorderNodes.Count; i++)
+            node = 0;
+            for (; node < downBorderNodes.Count; node++)
             {
-                int currentNode = downBorderNodes[i];
+                int currentNode = downBorderNodes[node];
                 int down = allNodes[currentNode].CheckNeighbors[2];
                 if (down != -1 && allNodes[down].Intersection_State != surroundingState)
                     return false;
             }
 
-            i = 0;
-            for (; i < leftBorderNodes.Count; i++)
+            node = 0;
+            for (; node < leftBorderNodes.Count; node++)
             {
-                int currentNode = leftBorderNodes[i];
+                int currentNode = leftBorderNodes[node];
                 int left = allNodes[currentNode].CheckNeighbors[3];
                 if (left != -1 && allNodes[left].Intersection_State != surroundingState)
                     return false;
@@ -256,10 +256,10 @@ namespace Go
             // Set once any border neighbour on the board matches. A group whose only border is the
             // board edge therefore returns false rather than true.
             bool touchesSurroundingState = false;
-            int i = 0;
-            for (; i < topBorderNodes.Count; i++)
+            int node = 0;
+            for (; node < topBorderNodes.Count; node++)
             {
-                int currentNode = topBorderNodes[i];
+                int currentNode = topBorderNodes[node];
                 int up = allNodes[currentNode].CheckNeighbors[0];
                 // Any on-board border neighbour of a different state ends the test at once.
                 if (up != -1 && allNodes[up].Intersection_State != surroundingState)
@@ -268,10 +268,10 @@ namespace Go
                     touchesSurroundingState = true;
             }
 
-            i = 0;
-            for (; i < rightBorderNodes.Count; i++)
+            node = 0;
+            for (; node < rightBorderNodes.Count; node++)
             {
-                int currentNode = rightBorderNodes[i];
+                int currentNode = rightBorderNodes[node];
                 int right = allNodes[currentNode].CheckNeighbors[1];
                 if (right != -1 && allNodes[right].Intersection_State != surroundingState)
                     return false;
@@ -279,10 +279,10 @@ namespace Go
                     touchesSurroundingState = true;
             }
 
-            i = 0;
-            for (; i < downBorderNodes.Count; i++)
+            node = 0;
+            for (; node < downBorderNodes.Count; node++)
             {
-                int currentNode = downBorderNodes[i];
+                int currentNode = downBorderNodes[node];
                 int down = allNodes[currentNode].CheckNeighbors[2];
                 if (down != -1 && allNodes[down].Intersection_State != surroundingState)
                     return false;
@@ -290,10 +290,10 @@ namespace Go
                     touchesSurroundingState = true;
             }
 
-            i = 0;
-            for (; i < leftBorderNodes.Count; i++)
+            node = 0;
+            for (; node < leftBorderNodes.Count; node++)
             {
-                int currentNode = leftBorderNodes[i];
+                int currentNode = leftBorderNodes[node];
                 int left = allNodes[currentNode].CheckNeighbors[3];
                 if (left != -1 && allNodes[left].Intersection_State != surroundingState)
                     return false;
@@ -318,9 +318,9 @@ namespace Go
             // equals CompletedNodes.Count, and it is 0 if no chain was built.
             int pieces = 0;
 
-            for (int i = 0; i < completedNodes.Count; i++)
+            for (int node = 0; node < completedNodes.Count; node++)
             {
-                allNodes[completedNodes[i]].Intersection_State = Intersection.IntersectionState.Empty;
+                allNodes[completedNodes[node]].Intersection_State = Intersection.IntersectionState.Empty;
                 pieces++;
             }
 

@@ -268,7 +268,8 @@ namespace Go
                 //===== Check if a controller was accidentaly disconnected. =====
                 if (!input.GamePadWasConnected[(int)index])
                 {
-                    MessageBoxScreen messageBox = new MessageBoxScreen("Controller " + ((int)index + 1) + " was disconnected.\nPlease reconnect it and press the A button.", "Controller Disonnect", MessageBoxScreen.MessageBoxType.OkayOnly);
+                    int playerNum = (int)index + 1;
+                    MessageBoxScreen messageBox = new MessageBoxScreen("Controller " + playerNum + " was disconnected.\nPlease reconnect it and press the A button.", "Controller Disonnect", MessageBoxScreen.MessageBoxType.OkayOnly);
                     ScreenManager.AddScreen(messageBox, index);
 
                 }//end if
