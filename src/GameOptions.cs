@@ -379,7 +379,7 @@ namespace Go
                 }
                 else
                 {
-                    Draw_Scoring_Info(spriteBatch, textColor, color);
+                    Draw_Controls_Info(spriteBatch, textColor, color);
                 }
 
             }
@@ -417,7 +417,7 @@ namespace Go
         /// <param name="spriteBatch">spriteBatch</param>
         /// <param name="color">fontColor</param>
         /// <param name="color2">buttonColor</param>
-        public void Draw_Scoring_Info(SpriteBatch spriteBatch, Color color, Color color2)
+        public void Draw_Controls_Info(SpriteBatch spriteBatch, Color color, Color color2)
         {
             spriteBatch.DrawString(fontMenu, "Controls:", new Vector2(800, 80), color);
             // The characters passed to fontButtons are glyph keys in that font, not readable text;

@@ -28,8 +28,8 @@ namespace Go {
         SpriteFont fontInfo;
         SpriteFont fontButtons;
 
-        Texture2D textureTitleBlack; // Textures
-        Texture2D textureTitleWhite;
+        Texture2D textureTitleLeft; // Textures
+        Texture2D textureTitleRight;
         Texture2D textureCursor;
         Texture2D texture7, textureBlackStone, textureWhiteStone;
         Texture2D textureGoCharacter;
@@ -63,8 +63,8 @@ namespace Go {
             fontButtons = content.Load<SpriteFont>("Fonts/fontButtons");
 
             // load the textures
-            textureTitleBlack = content.Load<Texture2D>("Textures/Titles/G");
-            textureTitleWhite = content.Load<Texture2D>("Textures/Titles/O");
+            textureTitleLeft = content.Load<Texture2D>("Textures/Titles/G");
+            textureTitleRight = content.Load<Texture2D>("Textures/Titles/O");
             textureCursor = content.Load<Texture2D>("Textures/Backgrounds/backgroundCursor");
 
             textureGoCharacter = content.Load<Texture2D>("Textures/MenuItems/JapaneseGo");
@@ -211,10 +211,10 @@ namespace Go {
             spriteBatch.Begin();
 
             // Draw the title and cursor
-            spriteBatch.Draw(textureTitleBlack, new Vector2(176, 80), layer0);
+            spriteBatch.Draw(textureTitleLeft, new Vector2(176, 80), layer0);
             // The second title half is placed directly to the right of the first one by offsetting
             // by the first half's width.
-            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleBlack.Width, 80), layer0);
+            spriteBatch.Draw(textureTitleRight, new Vector2(176 + textureTitleLeft.Width, 80), layer0);
 
             // Draw the Menu and navigation cursor
             x = 30; y += 330;

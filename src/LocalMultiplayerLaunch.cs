@@ -23,7 +23,7 @@ namespace Go
         SpriteFont fontInfo;
         SpriteFont fontButtons;
 
-        Texture2D textureTitleBlack, textureTitleWhite;
+        Texture2D textureTitleLeft, textureTitleRight;
         Texture2D textureCursor;
         Texture2D texture7, texture9, texture13, texture19;
         Texture2D textureBlackStone, textureWhiteStone;
@@ -87,8 +87,8 @@ namespace Go
             fontDesc = content.Load<SpriteFont>("Fonts/fontDesc");
             fontButtons = content.Load<SpriteFont>("Fonts/fontButtons");
             
-            textureTitleBlack = content.Load<Texture2D>("Textures/Titles/Local");
-            textureTitleWhite = content.Load<Texture2D>("Textures/Titles/Multiplayer (Local)");
+            textureTitleLeft = content.Load<Texture2D>("Textures/Titles/Local");
+            textureTitleRight = content.Load<Texture2D>("Textures/Titles/Multiplayer (Local)");
 
             textureCursor = content.Load<Texture2D>("Textures/Backgrounds/backgroundCursor");
 
@@ -483,8 +483,8 @@ namespace Go
 
             #region Write_Title
 
-            spriteBatch.Draw(textureTitleBlack, new Vector2(176, 80), color);
-            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleBlack.Width, 80), color);
+            spriteBatch.Draw(textureTitleLeft, new Vector2(176, 80), color);
+            spriteBatch.Draw(textureTitleRight, new Vector2(176 + textureTitleLeft.Width, 80), color);
 
             #endregion
 

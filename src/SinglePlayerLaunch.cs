@@ -21,8 +21,8 @@ namespace Go
         SpriteFont fontInfo;
         SpriteFont fontButtons;
 
-        Texture2D textureTitleBlack;
-        Texture2D textureTitleWhite;
+        Texture2D textureTitleLeft;
+        Texture2D textureTitleRight;
 
         Texture2D textureCursor;
 
@@ -81,8 +81,8 @@ namespace Go
             fontDesc = content.Load<SpriteFont>("Fonts/fontDesc");
             fontButtons = content.Load<SpriteFont>("Fonts/fontButtons");
 
-            textureTitleBlack = content.Load<Texture2D>("Textures/Titles/G");
-            textureTitleWhite = content.Load<Texture2D>("Textures/Titles/O");
+            textureTitleLeft = content.Load<Texture2D>("Textures/Titles/G");
+            textureTitleRight = content.Load<Texture2D>("Textures/Titles/O");
 
             textureCursor = content.Load<Texture2D>("Textures/Backgrounds/backgroundCursor");
 
@@ -398,10 +398,10 @@ namespace Go
 
             spriteBatch.Begin();
 
-            spriteBatch.Draw(textureTitleBlack, new Vector2(176, 80), white);
+            spriteBatch.Draw(textureTitleLeft, new Vector2(176, 80), white);
             // The second title texture is placed directly after the first, using the first's width
             // as the offset, so the two halves join edge to edge.
-            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleBlack.Width, 80), white);
+            spriteBatch.Draw(textureTitleRight, new Vector2(176 + textureTitleLeft.Width, 80), white);
 
             x = 30;
             y += 300;

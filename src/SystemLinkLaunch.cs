@@ -22,8 +22,8 @@ namespace Go
         SpriteFont fontInfo;
         SpriteFont fontButtons;
 
-        Texture2D textureTitleBlack;
-        Texture2D textureTitleWhite;
+        Texture2D textureTitleLeft;
+        Texture2D textureTitleRight;
         Texture2D textureCursor;
         Texture2D textureGoCharacter;
 
@@ -50,8 +50,8 @@ namespace Go
             fontDesc = content.Load<SpriteFont>(@"Fonts/fontDesc");
             fontButtons = content.Load<SpriteFont>(@"Fonts/fontButtons");
 
-            textureTitleBlack = content.Load<Texture2D>(@"Textures/Titles/Local");
-            textureTitleWhite = content.Load<Texture2D>(@"Textures/Titles/Multiplayer (Local)");
+            textureTitleLeft = content.Load<Texture2D>(@"Textures/Titles/Local");
+            textureTitleRight = content.Load<Texture2D>(@"Textures/Titles/Multiplayer (Local)");
             textureCursor = content.Load<Texture2D>(@"Textures/Backgrounds/backgroundCursor");
             textureGoCharacter = content.Load<Texture2D>(@"Textures/MenuItems/JapaneseGo");
             ScreenManager.PlaySong(0);
@@ -160,8 +160,8 @@ namespace Go
             menuY = 80;
 
 
-            spriteBatch.Draw(textureTitleBlack, new Vector2(menuX, menuY), whiteColor);
-            spriteBatch.Draw(textureTitleWhite, new Vector2(menuX + textureTitleBlack.Width, menuY), whiteColor);
+            spriteBatch.Draw(textureTitleLeft, new Vector2(menuX, menuY), whiteColor);
+            spriteBatch.Draw(textureTitleRight, new Vector2(menuX + textureTitleLeft.Width, menuY), whiteColor);
             
 
             menuX = 30;

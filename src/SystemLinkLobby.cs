@@ -30,8 +30,8 @@ namespace Go
         SpriteFont fontInfo;
         SpriteFont fontButtons;
         // Textures for the titles, the cursor, the boards and the stones.
-        Texture2D textureTitleBlack;
-        Texture2D textureTitleWhite;
+        Texture2D textureTitleLeft;
+        Texture2D textureTitleRight;
         Texture2D textureCursor;
         Texture2D texture7, texture9, texture13, texture19;
         Texture2D textureBlackStone, textureWhiteStone;
@@ -84,8 +84,8 @@ namespace Go
             fontButtons = content.Load<SpriteFont>("Fonts/fontButtons");
 
             // Initialise the Textures            
-            textureTitleBlack = content.Load<Texture2D>("Textures/Titles/Local");
-            textureTitleWhite = content.Load<Texture2D>("Textures/Titles/Multiplayer (Local)");
+            textureTitleLeft = content.Load<Texture2D>("Textures/Titles/Local");
+            textureTitleRight = content.Load<Texture2D>("Textures/Titles/Multiplayer (Local)");
             textureCursor = content.Load<Texture2D>("Textures/Backgrounds/backgroundCursor");
             texture7 = content.Load<Texture2D>("Textures/Boards/7x7");
             texture9 = content.Load<Texture2D>("Textures/Boards/9x9");
@@ -471,8 +471,8 @@ namespace Go
             #region drawing
             spriteBatch.Begin();
 
-            spriteBatch.Draw(textureTitleBlack, new Vector2(176, 80), whiteColor);
-            spriteBatch.Draw(textureTitleWhite, new Vector2(176 + textureTitleBlack.Width, 80), whiteColor);            
+            spriteBatch.Draw(textureTitleLeft, new Vector2(176, 80), whiteColor);
+            spriteBatch.Draw(textureTitleRight, new Vector2(176 + textureTitleLeft.Width, 80), whiteColor);            
 
             // If the screen is active, draw the cursor beside the selected entry
             xOffset = 30;
@@ -536,7 +536,7 @@ namespace Go
             Draw_Board(spriteBatch, whiteColor);
             
             // Draw the Players readiness
-            Draw_Scoring_Info(spriteBatch, blackColor, whiteColor);
+            Draw_Player_Info(spriteBatch, blackColor, whiteColor);
             
             spriteBatch.End();
             #endregion          
@@ -674,7 +674,7 @@ namespace Go
         }
 
         // Draws Who is in the game and if they are ready
-        public void Draw_Scoring_Info(SpriteBatch spriteBatch, Color color, Color color2)
+        public void Draw_Player_Info(SpriteBatch spriteBatch, Color color, Color color2)
         {
             if (networkSession != null)
             {

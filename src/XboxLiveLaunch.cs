@@ -44,8 +44,8 @@ namespace Go
         int selectedEntry = 0;
 
         // The screen textures
-        Texture2D textureTitleBlack;
-        Texture2D textureTitleWhite;
+        Texture2D textureTitleLeft;
+        Texture2D textureTitleRight;
         Texture2D textureCursor;
         Texture2D textureGoCharacter;
 
@@ -83,8 +83,8 @@ namespace Go
             fontButtons = content.Load<SpriteFont>("Fonts/fontButtons");
 
             //Loads the screens textures
-            textureTitleBlack = content.Load<Texture2D>("Textures/Titles/XBoxLive");
-            textureTitleWhite = content.Load<Texture2D>("Textures/Titles/Multiplayer (XBox)");
+            textureTitleLeft = content.Load<Texture2D>("Textures/Titles/XBoxLive");
+            textureTitleRight = content.Load<Texture2D>("Textures/Titles/Multiplayer (XBox)");
             textureCursor = content.Load<Texture2D>("Textures/Backgrounds/backgroundCursor");
             textureGoCharacter = content.Load<Texture2D>("Textures/MenuItems/JapaneseGo");
 
@@ -258,8 +258,8 @@ namespace Go
             //******************
             xPos = 176;
             yPos = 80;
-            spriteBatch.Draw(textureTitleBlack, new Vector2(xPos, yPos), colourWhite);
-            spriteBatch.Draw(textureTitleWhite, new Vector2(xPos + textureTitleBlack.Width, yPos), colourWhite);
+            spriteBatch.Draw(textureTitleLeft, new Vector2(xPos, yPos), colourWhite);
+            spriteBatch.Draw(textureTitleRight, new Vector2(xPos + textureTitleLeft.Width, yPos), colourWhite);
 
             //*********
             // Cursor
